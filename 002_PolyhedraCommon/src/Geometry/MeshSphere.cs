@@ -1,0 +1,33 @@
+using Rhino.Geometry;
+using Rhino.Geometry.Collections;
+
+namespace PolyhedraCommon.Geometry
+{
+  public static class MeshSphere
+  {
+    /// <summary>
+    /// MeshIcoSphere and MeshQuadSphere return null for out-of-range subdivisions, so callers must
+    /// check the result.
+    /// </summary>
+    public static Mesh CreateIcoSphere(int subdivisions)
+    {
+      var ico = new MeshIcoSphere(subdivisions);
+      return ico.ToMesh();
+    }
+
+    public static Mesh CreateQuadSphere(int subdivisions)
+    {
+      var qds = new MeshQuadSphere(subdivisions);
+      return qds.ToMesh();
+    }
+
+    /// <summary>
+    /// Returns null when radius or maxEdgeLength is below zero tolerance.
+    /// </summary>
+    public static Mesh CreateTriangleSphere(Point3d center, double radius, double maxEdgeLength)
+    {
+      var mts = new MeshTriangleSphere(center, radius, maxEdgeLength);
+      return mts.ToMesh();
+    }
+  }
+}

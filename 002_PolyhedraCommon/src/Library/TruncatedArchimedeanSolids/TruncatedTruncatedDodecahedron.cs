@@ -1,0 +1,18 @@
+using System;
+using PolyhedraCommon;
+using Rhino.Geometry;
+
+namespace PolyhedraCommon.Library.TruncatedArchimedeanSolids
+{
+    /// <summary>
+    /// The fifth attribute argument is true here. It has no dual and is sized by EdgeScribedRadius.
+    /// </summary>
+    [Polyhedron("Truncated Truncated Dodecahedron", null, 180, 92, true)]
+    public class TruncatedTruncatedDodecahedron : Polyhedron
+    {
+        public override PolyhedronPrompt Prompt =>
+            PolyhedronPrompt.EdgeScribedRadius;
+
+        public override Type Dual => null;
+    }
+}

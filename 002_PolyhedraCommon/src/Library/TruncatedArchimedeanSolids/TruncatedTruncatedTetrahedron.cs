@@ -1,0 +1,18 @@
+using System;
+using PolyhedraCommon;
+using Rhino.Geometry;
+
+namespace PolyhedraCommon.Library.TruncatedArchimedeanSolids
+{
+    /// <summary>
+    /// The fifth attribute argument is true. It has no dual and is sized by EdgeScribedRadius.
+    /// </summary>
+    [Polyhedron("Truncated Truncated Tetrahedron", null, 36, 20, true)]
+    public class TruncatedTruncatedTetrahedron : Polyhedron
+    {
+        public override PolyhedronPrompt Prompt =>
+            PolyhedronPrompt.EdgeScribedRadius;
+
+        public override Type Dual => null;
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using PolyhedraCommon;
+using Rhino.Geometry;
+
+namespace PolyhedraCommon.Library.TruncatedCatalanSolids
+{
+    /// <summary>
+    /// The fifth attribute argument is true. It has no dual and is sized by LongEdgeLength.
+    /// </summary>
+    [Polyhedron("Truncated Triakis Octahedron", null, 56, 30, true)]
+    public class TruncatedTriakisOctahedron : Polyhedron
+    {
+        public override PolyhedronPrompt Prompt =>
+            PolyhedronPrompt.LongEdgeLength;
+
+        public override Type Dual => null;
+    }
+}

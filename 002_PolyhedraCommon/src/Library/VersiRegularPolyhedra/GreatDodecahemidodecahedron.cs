@@ -1,0 +1,17 @@
+using System;
+using PolyhedraCommon;
+using Rhino.Geometry;
+
+namespace PolyhedraCommon.Library.VersiRegularPolyhedra
+{
+    /// <summary>
+    /// Its Dual is null, so this shape has no paired dual type in the catalogue.
+    /// </summary>
+    [Polyhedron("Great Dodecahemidodecahedron", "U70", 30, 18)]
+    public class GreatDodecahemidodecahedron : Polyhedron
+    {
+        public override PolyhedronPrompt Prompt => PolyhedronPrompt.EdgeLength;
+
+        public override Type Dual => null;
+    }
+}
