@@ -38,6 +38,14 @@ namespace PolyhedraCommon.Geometry
     }
 
     /// <summary>
+    /// The convex hull of the points, as PolyhedraUtils.PolylinesFromConvexHull gives it.
+    /// </summary>
+    public static Polyline[] CalculateConvexHull(IEnumerable<Point3d> points)
+    {
+      return PolyhedraUtils.PolylinesFromConvexHull(points);
+    }
+
+    /// <summary>
     /// Gives the origin in lattice units and a squared radius that grows linearly with root; any
     /// other value falls back to the atom centre.
     /// </summary>

@@ -7,7 +7,6 @@ using Rhino.ApplicationSettings;
 
 using Rhino.Display;
 using Rhino.Geometry;
-using static PolyhedraCommon.Formatter;
 
 namespace RhinoPolyhedra.Commands;
 

@@ -1110,7 +1110,7 @@ public static class ConwayOperators
     /// <summary>
     /// Same Newell formula over a read-only list. Its direction follows the face winding.
     /// </summary>
-    private static Rhino.Geometry.Vector3d FaceNormal(IReadOnlyList<Rhino.Geometry.Point3d> v, int[] face)
+    internal static Rhino.Geometry.Vector3d FaceNormal(IReadOnlyList<Rhino.Geometry.Point3d> v, int[] face)
     {
         var n = Rhino.Geometry.Vector3d.Zero;
         for (var i = 0; i < face.Length; i++)

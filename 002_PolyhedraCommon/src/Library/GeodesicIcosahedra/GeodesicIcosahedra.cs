@@ -197,7 +197,7 @@ namespace PolyhedraCommon.Library.GeodesicIcosahedra
     {
         #region Public Overrides
         public override PolyhedronPrompt Prompt => PolyhedronPrompt.EdgeScribedRadius;
-        public override System.Type Dual => typeof(DualGeodesicIcosahedron25);
+        public override System.Type Dual => typeof(DualGeodesicIcosahedron26);
         #endregion
     }
 

@@ -1,0 +1,131 @@
+using System.Globalization;
+using PolyhedraCommon.Geometry.Conway;
+using Rhino.Geometry;
+
+namespace PolyhedraCommon.Library
+{
+    /// <summary>
+    /// Reads the catalogue data file (Catalogue.txt, embedded) and builds the shape of a class
+    /// from its entry, unsized.
+    /// </summary>
+    internal static class PolyhedronData
+    {
+        private static readonly Lazy<Dictionary<string, string[]>> g_entries = new Lazy<Dictionary<string, string[]>>(Load);
+
+        private static Dictionary<string, string[]> Load()
+        {
+            using var stream = typeof(PolyhedronData).Assembly.GetManifestResourceStream("PolyhedraCommon.Catalogue.txt");
+            using var reader = new StreamReader(stream);
+            return reader.ReadToEnd().Split('\n')
+                .Where(line => line.Length > 0 && !line.StartsWith("#"))
+                .Select(line => line.TrimEnd('\r').Split('\t'))
+                .ToDictionary(fields => fields[0], fields => fields);
+        }
+
+        /// <summary>
+        /// The shape of a class, centred on the origin, or null when the class has no entry or
+        /// building fails.
+        /// </summary>
+        public static ConwayMesh Build(string className)
+        {
+            if (!g_entries.Value.TryGetValue(className, out var entry) || entry.Length < 3)
+                return null;
+            try
+            {
+                switch (entry[1])
+                {
+                    case "conway":
+                        return Canonical(ConwayNotation.Evaluate(entry[2]));
+                    case "hull":
+                        var solid = Canonical(ConwayNotation.Evaluate(entry[2]));
+                        var points = solid.Vertices.Concat(Reciprocal(solid).Vertices);
+                        return ConwayMesh.FromPolylines(PolyhedraUtils.PolylinesFromConvexHull(points), 1e-9);
+                    case "dual":
+                        var primal = Build(entry[2]);
+                        return primal == null ? null : Reciprocal(primal);
+                    case "explicit":
+                        var parts = entry[2].Split('|');
+                        return new ConwayMesh(Numbers(parts[0]).Select(v => new Point3d(v[0], v[1], v[2])),
+                            Numbers(parts[1]).Select(f => f.Select(i => (int)i).ToArray()));
+                    default:
+                        return null;
+                }
+            }
+            catch (ArgumentException)
+            {
+                return null;
+            }
+        }
+
+        private static IEnumerable<double[]> Numbers(string text) =>
+            text.Split(';').Select(item => item.Split(' ', StringSplitOptions.RemoveEmptyEntries)
+                .Select(n => double.Parse(n, CultureInfo.InvariantCulture)).ToArray());
+
+        /// <summary>
+        /// The canonical form: every edge tangent to the unit sphere, the tangent points centred on
+        /// the origin, every face planar.
+        /// </summary>
+        private static ConwayMesh Canonical(ConwayMesh mesh)
+        {
+            var canonical = ConwayOperators.Canonicalize(mesh, 20000);
+            canonical.OrientByVolume();
+            return canonical;
+        }
+
+        /// <summary>
+        /// The polar reciprocal about the sphere on the origin that touches the nearest edge: a
+        /// vertex at the pole of each face plane, a face for each vertex through the poles of its
+        /// faces in order around it.
+        /// </summary>
+        public static ConwayMesh Reciprocal(ConwayMesh mesh)
+        {
+            var v = mesh.Vertices;
+            var edgeFaces = new Dictionary<(int, int), List<int>>();
+            var radius = double.MaxValue;
+            for (var f = 0; f < mesh.FaceCount; f++)
+            {
+                var face = mesh.Faces[f];
+                for (var i = 0; i < face.Length; i++)
+                {
+                    var edge = Edge(face[i], face[(i + 1) % face.Length]);
+                    if (!edgeFaces.TryGetValue(edge, out var list))
+                    {
+                        edgeFaces[edge] = list = new List<int>();
+                        radius = Math.Min(radius, new Line(v[edge.Item1], v[edge.Item2]).ClosestPoint(Point3d.Origin, true).DistanceTo(Point3d.Origin));
+                    }
+                    list.Add(f);
+                }
+            }
+
+            var result = new ConwayMesh();
+            foreach (var face in mesh.Faces)
+            {
+                var normal = ConwayOperators.FaceNormal(v, face);
+                var distance = (mesh.Centroid(face) - Point3d.Origin) * normal;
+                result.AddVertex(Point3d.Origin + radius * radius / distance * normal);
+            }
+
+            for (var vertex = 0; vertex < mesh.VertexCount; vertex++)
+            {
+                var ring = new List<int>();
+                var f = edgeFaces.First(e => e.Key.Item1 == vertex || e.Key.Item2 == vertex).Value[0];
+                var face = mesh.Faces[f];
+                var from = face[(Array.IndexOf(face, vertex) + 1) % face.Length];
+                while (!ring.Contains(f))
+                {
+                    ring.Add(f);
+                    f = edgeFaces[Edge(vertex, from)].First(g => g != f);
+                    face = mesh.Faces[f];
+                    var at = Array.IndexOf(face, vertex);
+                    var before = face[(at + face.Length - 1) % face.Length];
+                    from = before == from ? face[(at + 1) % face.Length] : before;
+                }
+                result.AddFace([.. ring]);
+            }
+            result.OrientByVolume();
+            return result;
+        }
+
+        private static (int, int) Edge(int a, int b) => (Math.Min(a, b), Math.Max(a, b));
+    }
+}
