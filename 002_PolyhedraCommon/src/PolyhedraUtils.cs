@@ -1,5 +1,6 @@
 using System.Text;
 using PolyhedraCommon.Geometry.Conway;
+using Rhino;
 using PolyhedraCommon.Library;
 using Rhino.Geometry;
 
@@ -289,8 +290,8 @@ namespace PolyhedraCommon
         }
 
         /// <summary>
-        /// Joins neighbouring triangles of one plane into one polygon and walks its boundary,
-        /// dropping corners that lie on a straight side.
+        /// Joins neighbouring triangles of one plane (within a thousand times the hull's tolerance)
+        /// into one polygon and walks its boundary, dropping corners that lie on a straight side.
         /// </summary>
         private static Polyline[] MergeCoplanar(Point3d[] p, List<HullFace> hull, double eps)
         {
@@ -303,7 +304,7 @@ namespace PolyhedraCommon
                 for (var k = 0; k < 3; k++)
                 {
                     var other = owner[(hull[f].V[(k + 1) % 3], hull[f].V[k])];
-                    if (hull[f].Normal * hull[other].Normal > 1 - 1e-9 && Math.Abs(hull[other].Distance(p[hull[f].V[(k + 2) % 3]])) <= eps * 10)
+                    if (hull[f].Normal * hull[other].Normal > 1 - 1e-9 && Math.Abs(hull[other].Distance(p[hull[f].V[(k + 2) % 3]])) <= eps * 1000)
                         group[Root(f)] = Root(other);
                 }
 

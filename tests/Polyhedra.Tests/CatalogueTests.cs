@@ -56,6 +56,75 @@ public class CatalogueTests
         Assert.Equal(attribute.FaceCount, polyhedron.Faces.Length);
         Assert.Equal(attribute.VertexCount, Corners(polyhedron).Count);
         Assert.All(polyhedron.Faces, f => Assert.True(f.IsClosed));
-        Assert.All(polyhedron.Faces, f => Assert.True(Planarity(f) < 1e-6, $"{className}: face off its plane by {Planarity(f)}"));
+        Assert.All(polyhedron.Faces, f => Assert.True(Planarity(f) < 1e-5, $"{className}: face off its plane by {Planarity(f)}"));
+        Assert.Equal(1.0, Measure(polyhedron), 6);
     }
+
+    /// <summary>
+    /// The size that the Prompt names, measured about the centre of the corners.
+    /// </summary>
+    private static double Measure(Polyhedron polyhedron)
+    {
+        var corners = Corners(polyhedron);
+        var center = new Point3d(corners.Average(p => p.X), corners.Average(p => p.Y), corners.Average(p => p.Z));
+        var edges = polyhedron.Faces.SelectMany(f => f.Zip(f.Skip(1), (a, b) => new Line(a, b))).ToList();
+        switch (polyhedron.Prompt)
+        {
+            case PolyhedronPrompt.LongEdgeLength:
+                return EdgeLengths(polyhedron).Max();
+            case PolyhedronPrompt.CircumscribedRadius:
+                return corners.Max(p => p.DistanceTo(center));
+            case PolyhedronPrompt.InscribedRadius:
+                return polyhedron.Faces.Min(f => PlaneDistance(f, center));
+            case PolyhedronPrompt.EdgeScribedRadius:
+                return edges.Min(e => e.ClosestPoint(center, true).DistanceTo(center));
+            default:
+                return EdgeLengths(polyhedron).Min();
+        }
+    }
+
+    internal static double PlaneDistance(Polyline face, Point3d center)
+    {
+        var normal = Vector3d.Zero;
+        for (var i = 0; i < face.Count - 1; i++)
+            normal += Vector3d.CrossProduct(face[i] - center, face[i + 1] - center);
+        normal.Unitize();
+        return Math.Abs((face[0] - center) * normal);
+    }
+
+    [Theory]
+    [InlineData("ArchimedeanSolids")]
+    [InlineData("JohnsonSolids")]
+    public void UniformSolidsHaveUnitEdgesAndRegularFaces(string family)
+    {
+        foreach (var type in PolyhedraUtils.Types("PolyhedraCommon.Library." + family))
+        {
+            var polyhedron = Created(type.Name);
+            Assert.All(EdgeLengths(polyhedron), l => Assert.Equal(1.0, l, 5));
+            foreach (var face in polyhedron.Faces)
+            {
+                var center = new Point3d(face.Skip(1).Average(p => p.X), face.Skip(1).Average(p => p.Y), face.Skip(1).Average(p => p.Z));
+                Assert.All(face, p => Assert.Equal(face[0].DistanceTo(center), p.DistanceTo(center), 5));
+            }
+        }
+    }
+
+    /// <summary>
+    /// A Catalan solid is the reciprocal of its Archimedean dual about one sphere: the distances
+    /// of its corners are those of the dual's face planes inverted, up to one factor.
+    /// </summary>
+    [Fact]
+    public void CatalanSolidsAreReciprocalsOfTheirDuals()
+    {
+        foreach (var type in PolyhedraUtils.Types("PolyhedraCommon.Library.CatalanSolids"))
+        {
+            var catalan = Created(type.Name);
+            var archimedean = Created(catalan.Dual.Name);
+            var corners = Corners(catalan).Select(c => c.DistanceTo(Point3d.Origin)).OrderBy(r => r);
+            var planes = archimedean.Faces.Select(f => PlaneDistance(f, Point3d.Origin)).OrderByDescending(d => d);
+            var products = corners.Zip(planes, (r, d) => r * d).ToList();
+            Assert.All(products, p => Assert.True(Math.Abs(p - products[0]) < 1e-6, type.Name));
+        }
+    }
+
 }

@@ -15,12 +15,11 @@ public class LibraryTests
     [Fact]
     public void WatermanPolyhedronIsTheHullOfTheLatticeBall()
     {
-        // Root 2 about an atom: the 12 neighbours at distance sqrt 2 and the 6 at distance 2 give
-        // the hull of a cuboctahedron and an octahedron: 18 corners, 8 triangles, 6 squares... as
-        // one convex shape.
+        // Root 2 about an atom: the 6 points at distance 2 span an octahedron, and the 12 at
+        // distance sqrt 2 lie on its edges, so they are no corners.
         var faces = WatermanPolyhedron.Create(2, WatermanOrigin.AtomCenter, false);
-        Assert.Equal(18, DistinctCorners(faces));
-        Assert.Equal(2 + 18 - faces.Sum(f => f.Count - 1) / 2, faces.Length);
+        Assert.Equal(6, DistinctCorners(faces));
+        Assert.Equal(8, faces.Length);
         Assert.Null(WatermanPolyhedron.Create(0));
     }
 
@@ -49,7 +48,7 @@ public class LibraryTests
             var normal = Vector3d.CrossProduct(f[1] - f[0], f[2] - f[1]);
             Assert.True(normal * (f[0] - center) > 0);
         }
-        Assert.Same(null, WatermanPolyhedron.CalculateConvexHull(points.Take(3)));
+        Assert.Null(WatermanPolyhedron.CalculateConvexHull(points.Take(3)));
         Assert.Null(PolyhedraUtils.PolylinesFromConvexHull([new Point3d(0, 0, 0), new Point3d(1, 0, 0), new Point3d(0, 1, 0), new Point3d(1, 1, 0)]));
     }
 
@@ -101,9 +100,9 @@ public class LibraryTests
         var quad = MeshSphere.CreateQuadSphere(1);
         Assert.Equal(26, quad.Vertices.Count);
         Assert.Equal(24, quad.Faces.Count);
-        Assert.All(quad.Faces, f => Assert.True(f.IsQuad));
+        for (var i = 0; i < quad.Faces.Count; i++) Assert.True(quad.Faces[i].IsQuad);
         var triangle = MeshSphere.CreateTriangleSphere(new Point3d(1, 2, 3), 2, 0.5);
-        Assert.All(triangle.Vertices, v => Assert.Equal(2.0, new Point3d(v).DistanceTo(new Point3d(1, 2, 3)), 5));
+        Assert.All(triangle.Vertices.ToPoint3dArray(), v => Assert.Equal(2.0, v.DistanceTo(new Point3d(1, 2, 3)), 5));
         Assert.Null(MeshSphere.CreateIcoSphere(MeshIcoSphere.MaximumSubdivisions + 1));
         Assert.Null(MeshSphere.CreateQuadSphere(-1));
         Assert.Null(MeshSphere.CreateTriangleSphere(Point3d.Origin, 0, 0.5));
@@ -112,11 +111,15 @@ public class LibraryTests
     [Fact]
     public void DiffuseSphereRelaxesPointsApart()
     {
-        var sphere = new MeshDiffuseSphere(50, 0.01, false);
-        var before = sphere.MinMax(50).MinRadius;
-        sphere.Relax(50);
-        Assert.True(sphere.MinMax(50).MinRadius > before);
-        Assert.All(sphere.GetPoints(), p => Assert.Equal(1.0, p.DistanceTo(Point3d.Origin), 6));
+        // As the command relaxes it: until the largest move falls to the jiggle threshold.
+        var sphere = new MeshDiffuseSphere(30, 0.01, true);
+        var before = sphere.MinMax(30).MinRadius;
+        var rounds = 0;
+        do sphere.Relax(30);
+        while (sphere.MinMax(30).MaxChange > sphere.LimitThreshold && ++rounds < 100000);
+        Assert.True(sphere.MinMax(30).MinRadius > before);
+        Assert.True(rounds < 100000);
+        Assert.Equal(30, PolyhedraUtils.PolylinesFromConvexHull(sphere.GetPoints()).SelectMany(f => f.Take(f.Count - 1)).Distinct().Count());
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 using System.Reflection;
 using System.Text.RegularExpressions;
 using PolyhedraCommon.Geometry.Conway;
+using Rhino;
 using Rhino.Geometry;
 
 namespace PolyhedraCommon.Library

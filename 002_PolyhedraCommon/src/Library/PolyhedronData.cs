@@ -35,11 +35,9 @@ namespace PolyhedraCommon.Library
                 switch (entry[1])
                 {
                     case "conway":
-                        return Canonical(ConwayNotation.Evaluate(entry[2]));
+                        return Canonical(entry[2]);
                     case "hull":
-                        var solid = Canonical(ConwayNotation.Evaluate(entry[2]));
-                        var points = solid.Vertices.Concat(Reciprocal(solid).Vertices);
-                        return ConwayMesh.FromPolylines(PolyhedraUtils.PolylinesFromConvexHull(points), 1e-9);
+                        return Joined(Canonical(entry[2]));
                     case "dual":
                         var primal = Build(entry[2]);
                         return primal == null ? null : Reciprocal(primal);
@@ -62,14 +60,70 @@ namespace PolyhedraCommon.Library
                 .Select(n => double.Parse(n, CultureInfo.InvariantCulture)).ToArray());
 
         /// <summary>
-        /// The canonical form: every edge tangent to the unit sphere, the tangent points centred on
-        /// the origin, every face planar.
+        /// The canonical form of a recipe: every edge tangent to the unit sphere, the tangent points
+        /// centred on the origin, every face planar. Each operator starts from the canonical form of
+        /// the step before, which keeps the iteration close to its goal.
         /// </summary>
-        private static ConwayMesh Canonical(ConwayMesh mesh)
+        private static ConwayMesh Canonical(string recipe)
         {
-            var canonical = ConwayOperators.Canonicalize(mesh, 20000);
-            canonical.OrientByVolume();
-            return canonical;
+            var tokens = ConwayNotation.Tokenize(recipe);
+            var mesh = ConwayNotation.Evaluate(tokens[tokens.Count - 1].ToString());
+            for (var k = tokens.Count - 1; k >= 0; k--)
+            {
+                if (k < tokens.Count - 1)
+                    mesh = ConwayNotation.Evaluate(mesh, tokens[k].ToString());
+                mesh = ConwayOperators.Canonicalize(mesh, 20000);
+            }
+            // Canonicalize stops once a pass moves no vertex 1e-8; single passes finish the work.
+            for (var pass = 0; pass < 20000 && Deviation(mesh) > 1e-11; pass++)
+                mesh = ConwayOperators.Canonicalize(mesh, 0);
+            mesh.OrientByVolume();
+            return mesh;
+        }
+
+        /// <summary>
+        /// How far a shape is from canonical: the largest gap between an edge's distance from the
+        /// origin and 1, or between a corner and the plane of one of its faces.
+        /// </summary>
+        private static double Deviation(ConwayMesh mesh)
+        {
+            var v = mesh.Vertices;
+            var deviation = 0.0;
+            foreach (var face in mesh.Faces)
+            {
+                var normal = ConwayOperators.FaceNormal(v, face);
+                var centroid = mesh.Centroid(face);
+                for (var i = 0; i < face.Length; i++)
+                {
+                    var tangent = new Line(v[face[i]], v[face[(i + 1) % face.Length]]).ClosestPoint(Point3d.Origin, false);
+                    deviation = Math.Max(deviation, Math.Abs(tangent.DistanceTo(Point3d.Origin) - 1));
+                    deviation = Math.Max(deviation, Math.Abs((v[face[i]] - centroid) * normal));
+                }
+            }
+            return deviation;
+        }
+
+        /// <summary>
+        /// The convex hull of a canonical solid and its reciprocal about the midsphere: its corners
+        /// and the poles of its faces, with one quadrilateral for each edge, which lies in the
+        /// plane that touches the midsphere where that edge does.
+        /// </summary>
+        private static ConwayMesh Joined(ConwayMesh solid)
+        {
+            var faceOf = new Dictionary<(int, int), int>();
+            for (var f = 0; f < solid.FaceCount; f++)
+            {
+                var face = solid.Faces[f];
+                for (var i = 0; i < face.Length; i++)
+                    faceOf[(face[i], face[(i + 1) % face.Length])] = f;
+            }
+            var count = solid.VertexCount;
+            var joined = new ConwayMesh(solid.Vertices.Concat(Reciprocal(solid).Vertices), []);
+            foreach (var ((a, b), f) in faceOf)
+                if (a < b)
+                    joined.AddFace(a, count + f, b, count + faceOf[(b, a)]);
+            joined.OrientByVolume();
+            return joined;
         }
 
         /// <summary>

@@ -1033,8 +1033,9 @@ public static class ConwayOperators
     }
 
     /// <summary>
-    /// For each edge, the point closest to the origin is moved radially by half of (1 - its
-    /// distance). Both ends move equally, so edges drift toward tangency with the unit sphere.
+    /// For each edge, the point closest to the origin is moved radially by a quarter of (1 - its
+    /// distance). Both ends move equally, so edges drift toward tangency with the unit sphere; a
+    /// vertex sums the moves of all its edges, and a half step made snubs overshoot and diverge.
     /// </summary>
     private static Rhino.Geometry.Point3d[] Tangentify(Rhino.Geometry.Point3d[] pos, List<int[]> edges)
     {
@@ -1042,7 +1043,7 @@ public static class ConwayOperators
         foreach (var edge in edges)
         {
             var p = TangentPoint(pos[edge[0]], pos[edge[1]]);
-            var move = 0.5 * (1 - ((Rhino.Geometry.Vector3d)p).Length) * (Rhino.Geometry.Vector3d)p;
+            var move = 0.25 * (1 - ((Rhino.Geometry.Vector3d)p).Length) * (Rhino.Geometry.Vector3d)p;
             dv[edge[0]] += move;
             dv[edge[1]] += move;
         }
