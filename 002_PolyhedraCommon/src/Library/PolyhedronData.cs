@@ -8,7 +8,7 @@ namespace PolyhedraCommon.Library
     /// Reads the catalogue data file (Catalogue.txt, embedded) and builds the shape of a class
     /// from its entry, unsized.
     /// </summary>
-    internal static class PolyhedronData
+    internal static partial class PolyhedronData
     {
         private static readonly Lazy<Dictionary<string, string[]>> g_entries = new Lazy<Dictionary<string, string[]>>(Load);
 
