@@ -41,10 +41,14 @@ namespace Rhino.Geometry
                 return null;
             var loop = points.Take(points.Count - 1).ToList();
 
-            // Newell's method gives the polygon's normal; the centroid is on its best plane.
+            // Newell's method gives the polygon's normal; the centroid is on its best plane. The
+            // lobes of a crossed loop cancel in it, and then its first two sides give the plane.
             var normal = Vector3d.Zero;
             for (int i = 0; i < loop.Count; i++)
                 normal += Vector3d.CrossProduct((Vector3d)loop[i], (Vector3d)loop[(i + 1) % loop.Count]);
+            var sides = Vector3d.CrossProduct(loop[1] - loop[0], loop[2] - loop[1]);
+            if (normal.Length < 1e-9 * sides.Length)
+                normal = sides;
             if (!normal.Unitize())
                 return null;
             var centroid = loop.Aggregate(Point3d.Origin, (sum, p) => sum + p) / loop.Count;
