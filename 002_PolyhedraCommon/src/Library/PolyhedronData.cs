@@ -41,6 +41,9 @@ namespace PolyhedraCommon.Library
                     case "dual":
                         var primal = Build(entry[2]);
                         return primal == null ? null : Reciprocal(primal);
+                    case "prism":
+                    case "antiprism":
+                        return StarPrism(entry[2], entry[1] == "antiprism");
                     case "explicit":
                         var parts = entry[2].Split('|');
                         return new ConwayMesh(Numbers(parts[0]).Select(v => new Point3d(v[0], v[1], v[2])),
