@@ -36,6 +36,8 @@ namespace PolyhedraCommon.Library
                 {
                     case "conway":
                         return Canonical(entry[2]);
+                    case "geodesic":
+                        return Geodesic(entry[2]);
                     case "hull":
                         return Joined(Canonical(entry[2]));
                     case "dual":
@@ -74,7 +76,14 @@ namespace PolyhedraCommon.Library
                     mesh = ConwayNotation.Evaluate(mesh, tokens[k].ToString());
                 mesh = ConwayOperators.Canonicalize(mesh, 20000);
             }
-            // Canonicalize stops once a pass moves no vertex 1e-8; single passes finish the work.
+            return Polished(mesh);
+        }
+
+        /// <summary>
+        /// Canonicalize stops once a pass moves no vertex 1e-8; single passes finish the work.
+        /// </summary>
+        private static ConwayMesh Polished(ConwayMesh mesh)
+        {
             for (var pass = 0; pass < 20000 && Deviation(mesh) > 1e-11; pass++)
                 mesh = ConwayOperators.Canonicalize(mesh, 0);
             mesh.OrientByVolume();
