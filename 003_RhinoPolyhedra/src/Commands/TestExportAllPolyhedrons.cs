@@ -18,7 +18,7 @@ using RhinoPolyhedra.ViewModels;
 namespace RhinoPolyhedra.Commands
 {
     [CommandStyle(Style.Hidden)]
-    public class TestExportAllPolyhedrons : Command
+    public class TestExportAllPolyhedrons : Rhino.Commands.Command
     {
         public override string EnglishName => nameof(TestExportAllPolyhedrons);
 
@@ -34,7 +34,7 @@ namespace RhinoPolyhedra.Commands
             {
                 var pathDialog = new SelectFolderDialog
                 {
-                    Directory = ApplicationSettings.FileSettings.WorkingFolder,
+                    Directory = Rhino.ApplicationSettings.FileSettings.WorkingFolder,
                     Title = LOC.STR("Select output folder")
                 };
 

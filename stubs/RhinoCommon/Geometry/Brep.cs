@@ -1,5 +1,6 @@
-// Stand-in for Rhino.Geometry.Brep, BrepFace and Collections.BrepFaceList of the Rhino SDK (RhinoCommon): only the members this program calls.
+// Stand-in for Rhino.Geometry.Brep, BrepFace and Collections.BrepFaceList and BrepVertexList of the Rhino SDK (RhinoCommon): only the members this program calls.
 using System.Collections;
+using System.Drawing;
 using Rhino.Geometry.Collections;
 
 namespace Rhino.Geometry
@@ -9,9 +10,15 @@ namespace Rhino.Geometry
     {
         internal readonly List<Point3d> m_vertices = new List<Point3d>();
 
-        public Brep() => Faces = new BrepFaceList();
+        public Brep()
+        {
+            Faces = new BrepFaceList();
+            Vertices = new BrepVertexList(this);
+        }
 
         public BrepFaceList Faces { get; }
+
+        public BrepVertexList Vertices { get; }
 
         /// <summary>A closed shell: there are faces and every edge is shared by exactly two of them.</summary>
         public bool IsSolid
@@ -53,7 +60,7 @@ namespace Rhino.Geometry
 
             var brep = new Brep();
             brep.m_vertices.AddRange(loop);
-            brep.Faces.m_items.Add(new BrepFace(Enumerable.Range(0, loop.Count).ToArray()));
+            brep.Faces.m_items.Add(new BrepFace(brep, Enumerable.Range(0, loop.Count).ToArray()));
             return new[] { brep };
         }
 
@@ -100,7 +107,7 @@ namespace Rhino.Geometry
                     }
                     return i;
                 }).ToArray();
-                part.Brep.Faces.m_items.Add(new BrepFace(loop));
+                part.Brep.Faces.m_items.Add(new BrepFace(part.Brep, loop));
             }
             return joined.Values.Select(p => p.Brep).ToArray();
         }
@@ -122,9 +129,26 @@ namespace Rhino.Geometry
     /// <summary>A planar face bounded by one loop of the brep's vertices.</summary>
     public class BrepFace
     {
+        private readonly Brep m_brep;
         internal readonly int[] m_loop;
 
-        internal BrepFace(int[] loop) => m_loop = loop;
+        internal BrepFace(Brep brep, int[] loop)
+        {
+            m_brep = brep;
+            m_loop = loop;
+        }
+
+        /// <summary>The colour this face is drawn in; Color.Empty for the object's colour.</summary>
+        public Color PerFaceColor { get; set; }
+
+        /// <summary>A brep of this face alone.</summary>
+        public Brep DuplicateFace(bool duplicateMeshes)
+        {
+            var brep = new Brep();
+            brep.m_vertices.AddRange(m_loop.Select(v => m_brep.m_vertices[v]));
+            brep.Faces.m_items.Add(new BrepFace(brep, Enumerable.Range(0, m_loop.Length).ToArray()) { PerFaceColor = PerFaceColor });
+            return brep;
+        }
 
         internal IEnumerable<(int, int)> Edges() => Edges(m_loop);
 
@@ -187,5 +211,14 @@ namespace Rhino.Geometry.Collections
         public IEnumerator<BrepFace> GetEnumerator() => m_items.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public class BrepVertexList
+    {
+        private readonly Brep m_brep;
+
+        internal BrepVertexList(Brep brep) => m_brep = brep;
+
+        public int Count => m_brep.m_vertices.Count;
     }
 }

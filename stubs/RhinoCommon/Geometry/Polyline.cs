@@ -53,6 +53,8 @@ public class PolylineCurve : Curve
 
     public PolylineCurve(IEnumerable<Point3d> points) => m_polyline = new Polyline(points);
 
+    public int PointCount => m_polyline.Count;
+
     public override bool Transform(Transform xform) => m_polyline.Transform(xform);
 
     public override BoundingBox GetBoundingBox(bool accurate) => m_polyline.BoundingBox;
