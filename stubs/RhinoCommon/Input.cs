@@ -3,6 +3,7 @@
 // members this program calls. Input is scripted: each prompt takes the next token of the macro that
 // the host runs (CommandLine).
 using System.Globalization;
+using System.Numerics;
 using Rhino.ApplicationSettings;
 using Rhino.Display;
 using Rhino.DocObjects;
@@ -60,54 +61,42 @@ namespace Rhino.Input.Custom
         public int CurrentListOptionIndex { get; }
     }
 
-    public class OptionInteger
+    /// <summary>A number option that takes only values from its lower to its upper limit.</summary>
+    public abstract class OptionNumber<T> where T : struct, INumber<T>
     {
-        private readonly int m_lower;
-        private readonly int m_upper;
+        private readonly T m_lower;
+        private readonly T m_upper;
 
-        public OptionInteger(int initialValue, int lowerLimit, int upperLimit)
+        private protected OptionNumber(T initialValue, T lowerLimit, T upperLimit)
         {
             CurrentValue = initialValue;
             m_lower = lowerLimit;
             m_upper = upperLimit;
         }
 
-        public int CurrentValue { get; set; }
+        public T CurrentValue { get; set; }
 
         internal bool TrySet(string text)
         {
-            if (!int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out var value) || value < m_lower || value > m_upper)
+            if (!T.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out var value) || !(value >= m_lower && value <= m_upper))
                 return false;
             CurrentValue = value;
             return true;
         }
     }
 
-    public class OptionDouble
+    public class OptionInteger : OptionNumber<int>
     {
-        private readonly double m_lower;
-        private readonly double m_upper;
+        public OptionInteger(int initialValue, int lowerLimit, int upperLimit) : base(initialValue, lowerLimit, upperLimit) { }
+    }
 
-        public OptionDouble(double initialValue, double lowerLimit, double upperLimit)
-        {
-            CurrentValue = initialValue;
-            m_lower = lowerLimit;
-            m_upper = upperLimit;
-        }
+    public class OptionDouble : OptionNumber<double>
+    {
+        public OptionDouble(double initialValue, double lowerLimit, double upperLimit) : base(initialValue, lowerLimit, upperLimit) { }
 
         /// <summary>The limit is the lower one when setLowerLimit is true, otherwise the upper one.</summary>
         public OptionDouble(double initialValue, bool setLowerLimit, double limit)
-            : this(initialValue, setLowerLimit ? limit : double.MinValue, setLowerLimit ? double.MaxValue : limit) { }
-
-        public double CurrentValue { get; set; }
-
-        internal bool TrySet(string text)
-        {
-            if (!double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out var value) || !(value >= m_lower && value <= m_upper))
-                return false;
-            CurrentValue = value;
-            return true;
-        }
+            : base(initialValue, setLowerLimit ? limit : double.MinValue, setLowerLimit ? double.MaxValue : limit) { }
     }
 
     public class OptionToggle
@@ -164,36 +153,26 @@ namespace Rhino.Input.Custom
 
         public void ClearCommandOptions() => m_options.Clear();
 
-        /// <summary>trySet parses a typed value into the option: -1, or the list index, when it takes it; null when not.</summary>
-        private int AddOption(string englishName, Func<string, int?> trySet)
+        /// <summary>trySet parses a typed value into the option: the list index when it takes it; null when not.</summary>
+        private int AddListOption(string englishName, Func<string, int?> trySet)
         {
             m_options.Add((englishName, trySet));
             return m_options.Count;
         }
 
-        public int AddOptionInteger(string englishName, ref OptionInteger intValue, string prompt)
-        {
-            var option = intValue;
-            return AddOption(englishName, text => option.TrySet(text) ? -1 : null);
-        }
+        private int AddOption(string englishName, Func<string, bool> trySet) => AddListOption(englishName, text => trySet(text) ? -1 : null);
 
-        public int AddOptionDouble(string englishName, ref OptionDouble numberValue, string prompt)
-        {
-            var option = numberValue;
-            return AddOption(englishName, text => option.TrySet(text) ? -1 : null);
-        }
+        public int AddOptionInteger(string englishName, ref OptionInteger intValue, string prompt) => AddOption(englishName, intValue.TrySet);
 
-        public int AddOptionToggle(string englishName, ref OptionToggle toggleValue)
-        {
-            var option = toggleValue;
-            return AddOption(englishName, text => option.TrySet(text) ? -1 : null);
-        }
+        public int AddOptionDouble(string englishName, ref OptionDouble numberValue, string prompt) => AddOption(englishName, numberValue.TrySet);
+
+        public int AddOptionToggle(string englishName, ref OptionToggle toggleValue) => AddOption(englishName, toggleValue.TrySet);
 
         /// <summary>A list of the include values, or of every value of T when none are given.</summary>
         public int AddOptionEnumList<T>(string englishOptionName, T defaultValue, params T[] include) where T : struct, Enum
         {
             var names = (include.Length > 0 ? include : Enum.GetValues<T>()).Select(value => value.ToString()).ToList();
-            return AddOption(englishOptionName, text => names.FindIndex(name => name.Equals(text, StringComparison.OrdinalIgnoreCase)) is var i && i >= 0 ? i : null);
+            return AddListOption(englishOptionName, text => names.FindIndex(name => name.Equals(text, StringComparison.OrdinalIgnoreCase)) is var i && i >= 0 ? i : null);
         }
 
         public CommandLineOption Option() => m_option;
