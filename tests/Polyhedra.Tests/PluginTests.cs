@@ -169,12 +169,18 @@ public class PluginTests
     }
 
     [Fact]
-    public void PolarZonohedronStoresFrequencyAfterSuccess()
+    public void PolarZonohedronStoresFrequencyAfterSuccessAndTurnsItsXAxisToThePoint()
     {
-        var (host, _) = Run("PolarZonohedron 0,0,0 Frequency=5 Pitch=40 1 PolarZonohedron 0,0,0 Frequency=6 _Cancel PolarZonohedron 0,0,0 2");
+        var (host, _) = Run("PolarZonohedron 0,0,0 Frequency=5 Pitch=40 1 PolarZonohedron 0,0,0 Frequency=6 _Cancel PolarZonohedron 0,0,0 0,0,2");
         var meshes = Added<Mesh>(host);
         // A frequency of n gives n(n - 1) rhombs.
         Assert.Equal([20, 20], meshes.Select(m => m.GetNgonAndFacesEnumerable().Count()));
-        Assert.Equal(2 * Radius(meshes[0], Point3d.Origin), Radius(meshes[1], Point3d.Origin), 9);
+        // The unit shape's axis is its Z axis; a point on the Z axis turns the shape's X axis onto
+        // it and its Z axis onto -X.
+        var (factor, point) = (meshes[0].GetBoundingBox(true), meshes[1].GetBoundingBox(true));
+        Assert.Equal(1, factor.Max.Z, 9);
+        Assert.Equal(-1, factor.Min.Z, 9);
+        Assert.Equal(2, point.Max.X, 9);
+        Assert.Equal(-2, point.Min.X, 9);
     }
 }
