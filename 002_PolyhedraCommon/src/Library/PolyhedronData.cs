@@ -36,6 +36,8 @@ namespace PolyhedraCommon.Library
                 {
                     case "conway":
                         return Canonical(entry[2]);
+                    case "biscribed":
+                        return Biscribed(entry[2]);
                     case "hull":
                         return Joined(Canonical(entry[2]));
                     case "dual":
