@@ -38,6 +38,8 @@ namespace PolyhedraCommon.Library
                         return Canonical(entry[2]);
                     case "geodesic":
                         return Geodesic(entry[2]);
+                    case "biscribed":
+                        return Biscribed(entry[2]);
                     case "hull":
                         return Joined(Canonical(entry[2]));
                     case "dual":
