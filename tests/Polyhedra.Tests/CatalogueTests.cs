@@ -41,8 +41,15 @@ public class CatalogueTests
     }
 
     /// <summary>
-    /// Every class that the catalogue data builds has the distinct corners and faces its attribute
-    /// counts, and planar faces.
+    /// A biscribed pbD with the recipe's symmetry does not exist (see the README): these two
+    /// report that Create fails.
+    /// </summary>
+    private static readonly string[] g_without_shape =
+        ["BiscribedPropelloTruncatedIcosidodecahedron", "BiscribedPropelloDisdyakisTriacontahedron"];
+
+    /// <summary>
+    /// Every other class builds from the catalogue data, with the distinct corners and faces its
+    /// attribute counts, planar faces, and the size its Prompt names.
     /// </summary>
     [Theory]
     [MemberData(nameof(Classes))]
@@ -50,7 +57,8 @@ public class CatalogueTests
     {
         var type = PolyhedronTable.ThePolyhedronTable.FindByType(className);
         var polyhedron = (Polyhedron)Activator.CreateInstance(type);
-        if (!polyhedron.Create())
+        Assert.Equal(!g_without_shape.Contains(className), polyhedron.Create());
+        if (g_without_shape.Contains(className))
             return;
         var attribute = type.GetCustomAttribute<PolyhedronAttribute>();
         Assert.Equal(attribute.FaceCount, polyhedron.Faces.Length);
