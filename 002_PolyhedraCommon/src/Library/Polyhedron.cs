@@ -86,30 +86,20 @@ namespace PolyhedraCommon.Library
                         if (distinct.Count == 0 || l - distinct[distinct.Count - 1] > 1e-6 * l) distinct.Add(l);
                     return distinct[distinct.Count / 2];
                 case PolyhedronPrompt.InscribedRadius:
-                    return mesh.Faces.Min(f => PlaneDistance(v, f, center));
+                    return mesh.Faces.Min(f => PlaneDistance(mesh, f, center));
                 case PolyhedronPrompt.EdgeScribedRadius:
                 case PolyhedronPrompt.MidscribedRadius:
                     return edges.Min(e => new Line(v[e.Item1], v[e.Item2]).ClosestPoint(center, true).DistanceTo(center));
                 case PolyhedronPrompt.RegularHexagonOriginDistance:
                     var hexagons = mesh.Faces.Where(f => f.Length == 6 && IsRegular(v, f)).ToList();
-                    return hexagons.Count == 0 ? 0 : hexagons.Min(f => PlaneDistance(v, f, center));
+                    return hexagons.Count == 0 ? 0 : hexagons.Min(f => PlaneDistance(mesh, f, center));
                 default: // CircumscribedRadius, Radius, MaximumVertexRadius
                     return v.Max(p => p.DistanceTo(center));
             }
         }
 
-        private static double PlaneDistance(IReadOnlyList<Point3d> v, int[] face, Point3d center)
-        {
-            var normal = Vector3d.Zero;
-            var centroid = Point3d.Origin;
-            for (var i = 0; i < face.Length; i++)
-            {
-                normal += Vector3d.CrossProduct(v[face[i]] - center, v[face[(i + 1) % face.Length]] - center);
-                centroid += v[face[i]];
-            }
-            normal.Unitize();
-            return Math.Abs((centroid / face.Length - center) * normal);
-        }
+        private static double PlaneDistance(ConwayMesh mesh, int[] face, Point3d center) =>
+            Math.Abs((mesh.Centroid(face) - center) * ConwayOperators.FaceNormal(mesh.Vertices, face));
 
         private static bool IsRegular(IReadOnlyList<Point3d> v, int[] face)
         {
