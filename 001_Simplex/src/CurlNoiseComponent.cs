@@ -93,12 +93,6 @@ public class CurlNoiseComponent : GH_Component
         float curlNX = xdiffA - xdiffB;
 
 
-        // From here x and y no longer include the offset while z1 still does, so the Y and Z
-        // components and the 2D branch sample a point shifted from the one used for the X
-        // component.
-        x -= offsetF;
-        y -= offsetF;
-
         // Y derivative = dNx/dz - dNz/dx
         d0 = Noise.Generate(x, y, z1 + step);
         d1 = Noise.Generate(x, y, z1 - step);

@@ -28,6 +28,9 @@ public class CurlNoiseTests
         Assert.NotEqual(curl, Solve(point, scale: 2).Curl);
         Assert.NotEqual(curl, Solve(point, offset: 1.3).Curl);
         Assert.NotEqual(0, curl.Z);
+        // The offset moves every sample alike, in 3D and in 2D.
+        foreach (var threeD in new[] { true, false })
+            Assert.Equal(Solve(point, offset: 0.5, threeD: threeD).Curl, Solve(point + new Vector3d(0.5, 0.5, 0.5), offset: 0, threeD: threeD).Curl);
     }
 
     [Fact]

@@ -166,6 +166,12 @@ public class PluginTests
         var v = meshes[3].Vertices.ToPoint3dArray();
         Assert.All(Enumerable.Range(0, meshes[3].Faces.Count), i => Assert.True(v[meshes[3].Faces[i].A].DistanceTo(v[meshes[3].Faces[i].B]) <= 0.5));
         AssertSphere(meshes[4], 20, Point3d.Origin, 2);
+        // The placed diffuse sphere is the unitized one, centred on the picked centre.
+        Assert.Equal(0, meshes[4].GetBoundingBox(true).Center.DistanceTo(Point3d.Origin), 9);
+        // A point on the centre places nothing, and the command says so.
+        var (failed, output) = Run("MeshIcoSphere 0,0,0 0,0,0 MeshQuadSphere 0,0,0 0,0,0 MeshTriangleSphere 0,0,0 0,0,0");
+        Assert.Empty(failed.Doc.Objects);
+        Assert.Equal(3, output.Split("Sphere: Failure").Length - 1);
     }
 
     [Fact]

@@ -123,6 +123,7 @@ namespace RhinoPolyhedra.Commands
         return Result.Failure;
       }
 
+      PolyhedraUtils.UnitizeMesh(newMesh);
       newMesh.Transform(xform);
       doc.Objects.AddMesh(newMesh);
       doc.Views.Redraw();

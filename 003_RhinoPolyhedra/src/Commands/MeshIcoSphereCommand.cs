@@ -71,13 +71,14 @@ namespace RhinoPolyhedra.Commands
         resultRadius = getPointRadius.Get();
       } while (resultRadius == GetResult.Option);
 
+      Result rc = Result.Failure;
       if (resultRadius == GetResult.Number)
       {
         double result = Math.Abs(getPointRadius.Number());
         Transform xform = Transform.Identity;
 
-        // View() is dereferenced without a null check here.
-        if (getPointRadius.CalculateTransform(getPointRadius.View().ActiveViewport, result, out xform))
+        // With no view the viewport is null, and CalculateTransform fails.
+        if (getPointRadius.CalculateTransform(getPointRadius.View()?.ActiveViewport, result, out xform))
         {
           // The preview mesh itself is transformed and added, so no second mesh is built.
           Mesh mesh = getPointRadius.Mesh;
@@ -88,6 +89,7 @@ namespace RhinoPolyhedra.Commands
             doc.Views.Redraw();
             // A typed radius is stored as its absolute value, so it becomes the next default.
             m_radius = result;
+            rc = Result.Success;
           }
         }
       }
@@ -95,7 +97,7 @@ namespace RhinoPolyhedra.Commands
       {
         Point3d point = getPointRadius.Point();
         Transform xform = Transform.Identity;
-        if (getPointRadius.CalculateTransform(getPointRadius.View().ActiveViewport, point, out xform))
+        if (getPointRadius.CalculateTransform(getPointRadius.View()?.ActiveViewport, point, out xform))
         {
           Mesh mesh = getPointRadius.Mesh;
           if (!(mesh is null))
@@ -105,6 +107,7 @@ namespace RhinoPolyhedra.Commands
             doc.Views.Redraw();
             // For a picked point, the stored radius is the distance from the center.
             m_radius = point.DistanceTo(center);
+            rc = Result.Success;
           }
         }
       }
@@ -114,7 +117,7 @@ namespace RhinoPolyhedra.Commands
       // Subdivisions are saved even if the transform failed or the mesh was null, since those
       // paths still reach here.
       m_subdivisions = subdivisions.CurrentValue;
-      return Result.Success;
+      return rc;
     }
 
     #endregion

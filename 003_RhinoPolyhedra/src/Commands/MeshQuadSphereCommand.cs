@@ -61,12 +61,13 @@ namespace RhinoPolyhedra.Commands
         resultRadius = getPointRadius.Get();
       } while (resultRadius == GetResult.Option);
 
+      Result rc = Result.Failure;
       if (resultRadius == GetResult.Number)
       {
         double result = Math.Abs(getPointRadius.Number());
         Transform xform = Transform.Identity;
 
-        if (getPointRadius.CalculateTransform(getPointRadius.View().ActiveViewport, result, out xform))
+        if (getPointRadius.CalculateTransform(getPointRadius.View()?.ActiveViewport, result, out xform))
         {
           Mesh mesh = getPointRadius.Mesh;
           if (!(mesh is null))
@@ -77,6 +78,7 @@ namespace RhinoPolyhedra.Commands
             doc.Objects.AddMesh(getPointRadius.Mesh);
             doc.Views.Redraw();
             m_radius = result;
+            rc = Result.Success;
           }
         }
       }
@@ -84,7 +86,7 @@ namespace RhinoPolyhedra.Commands
       {
         Point3d point = getPointRadius.Point();
         Transform xform = Transform.Identity;
-        if (getPointRadius.CalculateTransform(getPointRadius.View().ActiveViewport, point, out xform))
+        if (getPointRadius.CalculateTransform(getPointRadius.View()?.ActiveViewport, point, out xform))
         {
           Mesh mesh = getPointRadius.Mesh;
           if (!(mesh is null))
@@ -93,6 +95,7 @@ namespace RhinoPolyhedra.Commands
             doc.Objects.AddMesh(getPointRadius.Mesh);
             doc.Views.Redraw();
             m_radius = point.DistanceTo(center);
+            rc = Result.Success;
           }
         }
       }
@@ -101,7 +104,7 @@ namespace RhinoPolyhedra.Commands
 
       // Reached even when no mesh was added, so subdivisions are still remembered.
       m_subdivisions = subdivisions.CurrentValue;
-      return Result.Success;
+      return rc;
     }
   }
 

@@ -70,37 +70,40 @@ namespace RhinoPolyhedra.Commands
         resultRadius = getPointRadius.Get();
       } while (resultRadius == GetResult.Option);
 
+      Result rc = Result.Failure;
       if (resultRadius == GetResult.Number)
       {
         double result = Math.Abs(getPointRadius.Number());
         // A typed radius orients the sphere to the construction plane. A picked point instead aims
         // the sphere's X axis at that point.
-        Mesh mesh = getPointRadius.CalculateMesh(getPointRadius.View().ActiveViewport, result);
+        Mesh mesh = getPointRadius.CalculateMesh(getPointRadius.View()?.ActiveViewport, result);
         if (!(mesh is null))
         {
           doc.Objects.AddMesh(mesh);
           doc.Views.Redraw();
           m_radius = result;
+          rc = Result.Success;
         }
       }
       else if (resultRadius == GetResult.Point)
       {
         Point3d result = getPointRadius.Point();
-        Mesh mesh = getPointRadius.CalculateMesh(getPointRadius.View().ActiveViewport, result);
+        Mesh mesh = getPointRadius.CalculateMesh(getPointRadius.View()?.ActiveViewport, result);
         if (!(mesh is null))
         {
           doc.Objects.AddMesh(mesh);
           doc.Views.Redraw();
           m_radius = result.DistanceTo(center);
+          rc = Result.Success;
         }
       }
       else
         return Result.Cancel;
 
       // Saved even when CalculateMesh returned null, because that path still falls through to
-      // success.
+      // here.
       m_max_edge_length = maxEdgeLength.CurrentValue;
-      return Result.Success;
+      return rc;
     }
 
     #endregion

@@ -235,9 +235,9 @@ namespace RhinoPolyhedra.Commands
             attributes.Name = polyhedron.Name;
 
             // A new colour map is made for each run only when colouring is on; its null state
-            // doubles as the colorize flag below.
+            // doubles as the colorize flag below. Curves take no colour, so they keep the layer's.
             var colormap = (colorize ? new ColorMap() : null);
-            if (null != colormap)
+            if (null != colormap && OutputType.Curve != output_type)
             {
                 attributes.ColorSource = ObjectColorSource.ColorFromObject;
             }

@@ -107,7 +107,7 @@ namespace RhinoPolyhedra.Commands
       if (colorPoints.Count == 0 || colorPoints.Count != colorValues.Count)
         return;
 
-      RTree tree = new RTree();
+      using RTree tree = new RTree();
       for (int i = 0; i < colorPoints.Count; i++)
         tree.Insert(colorPoints[i], i);
 

@@ -180,6 +180,7 @@ namespace RhinoPolyhedra.Commands
 
                 // Writes the file in version 6 format and reports whether the write succeeded.
                 success = file.Write(fileName, 6);
+                preview?.Dispose();
             }
 
             return success;

@@ -2,7 +2,7 @@
 namespace Rhino.Geometry;
 
 /// <summary>Spatial search over points by id; this stand-in scans every stored point.</summary>
-public class RTree
+public class RTree : IDisposable
 {
     private readonly List<(Point3d Point, int Id)> m_items = new List<(Point3d, int)>();
 
@@ -26,6 +26,9 @@ public class RTree
         }
         return found;
     }
+
+    /// <summary>Drops the stored points.</summary>
+    public void Dispose() => m_items.Clear();
 }
 
 public class RTreeEventArgs : EventArgs

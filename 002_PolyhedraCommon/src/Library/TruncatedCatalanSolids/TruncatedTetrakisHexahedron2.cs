@@ -5,10 +5,9 @@ using Rhino.Geometry;
 namespace PolyhedraCommon.Library.TruncatedCatalanSolids
 {
     /// <summary>
-    /// The display Name differs from the class name, so FindByName and FindByType need different
-    /// strings.
+    /// "Pattern 2" keeps this Name unique, because lookup and equality go by Name.
     /// </summary>
-    [Polyhedron("Truncated Triakis Hexahedron Pattern 2", null, 54, 32, true)]
+    [Polyhedron("Truncated Tetrakis Hexahedron Pattern 2", null, 54, 32, true)]
     public class TruncatedTetrakisHexahedron2 : Polyhedron
     {
         public override PolyhedronPrompt Prompt =>
