@@ -118,6 +118,21 @@ public class CatalogueTests
     }
 
     /// <summary>
+    /// A shape's Dual has its corner and face counts swapped.
+    /// </summary>
+    [Fact]
+    public void DualsSwapCornerAndFaceCounts()
+    {
+        foreach (var type in PolyhedraUtils.Namespaces().SelectMany(PolyhedraUtils.Types))
+        {
+            var dual = ((Polyhedron)Activator.CreateInstance(type)).Dual;
+            if (dual is null) continue;
+            var (primal, reciprocal) = (type.GetCustomAttribute<PolyhedronAttribute>(), dual.GetCustomAttribute<PolyhedronAttribute>());
+            Assert.True((primal.VertexCount, primal.FaceCount) == (reciprocal.FaceCount, reciprocal.VertexCount), type.Name);
+        }
+    }
+
+    /// <summary>
     /// A Catalan solid is the reciprocal of its Archimedean dual about one sphere: the distances
     /// of its corners are those of the dual's face planes inverted, up to one factor.
     /// </summary>
