@@ -52,7 +52,7 @@ public class CurlNoiseComponent : GH_Component
         // declare inputs variables
         Point3d noisePt = new Point3d();
         double scale = double.NaN;
-        double z = double.NaN;
+        double offset = double.NaN;
         bool threeD = true;
 
 
@@ -60,60 +60,55 @@ public class CurlNoiseComponent : GH_Component
         if (!DA.GetData(0, ref noisePt)) { return; }
         // If any input cannot be read the solve stops and no outputs are set.
         if (!DA.GetData(1, ref scale)) { return; }
-        if (!DA.GetData(2, ref z)) { return; }
+        if (!DA.GetData(2, ref offset)) { return; }
         if (!DA.GetData(3, ref threeD)) { return; }
 
-        double noise = 0;
-
         float scaleF = (float)scale;
-        float offsetF = (float)z;
+        float offsetF = (float)offset;
 
         // create new xyz inputs for noise function
         float x = (float)noisePt.X* scaleF + offsetF;
         float y = (float)noisePt.Y * scaleF + offsetF;
-        float z1 = (float)noisePt.Z * scaleF + offsetF;
-
-        Noise simplex = new Noise();
-        noise = Noise.Generate(x, y, z1);
+        float z = (float)noisePt.Z * scaleF + offsetF;
 
         // The sampling step is in scaled noise space, so a larger Scale makes it smaller relative
         // to the input points.
         float step = 1;
         
         // X derivative = dNx/dy - dNy/dz
-        float d0 = Noise.Generate(x, y + step, z1);
-        float d1 = Noise.Generate(x, y - step, z1);
+        float d0 = Noise.Generate(x, y + step, z);
+        float d1 = Noise.Generate(x, y - step, z);
         // Central difference over one noise unit either side: (N(y+1) - N(y-1)) / 2.
-        float xdiffA = (d0 - d1) / (2.0f * step);
+        float diffA = (d0 - d1) / (2.0f * step);
 
-        d0 = Noise.Generate(x, y, z1 + step);
-        d1 = Noise.Generate(x, y, z1 - step);
-        float xdiffB = (d0 - d1) / (2.0f * step);
+        d0 = Noise.Generate(x, y, z + step);
+        d1 = Noise.Generate(x, y, z - step);
+        float diffB = (d0 - d1) / (2.0f * step);
 
-        float curlNX = xdiffA - xdiffB;
+        float curlNX = diffA - diffB;
 
 
         // Y derivative = dNx/dz - dNz/dx
-        d0 = Noise.Generate(x, y, z1 + step);
-        d1 = Noise.Generate(x, y, z1 - step);
-        xdiffA = (d0 - d1) / (2.0f * step);
+        d0 = Noise.Generate(x, y, z + step);
+        d1 = Noise.Generate(x, y, z - step);
+        diffA = (d0 - d1) / (2.0f * step);
 
-        d0 = Noise.Generate(x+ step, y, z1);
-        d1 = Noise.Generate(x - step , y, z1);
-        xdiffB = (d0 - d1) / (2.0f * step);
+        d0 = Noise.Generate(x+ step, y, z);
+        d1 = Noise.Generate(x - step , y, z);
+        diffB = (d0 - d1) / (2.0f * step);
 
-        float curlNY = xdiffA - xdiffB;
+        float curlNY = diffA - diffB;
 
         // Z derivative = dNz/dx - dNx/dy
-        d0 = Noise.Generate(x +step, y, z1 );
-        d1 = Noise.Generate(x - step, y, z1 );
-        xdiffA = (d0 - d1) / (2.0f * step);
+        d0 = Noise.Generate(x +step, y, z );
+        d1 = Noise.Generate(x - step, y, z );
+        diffA = (d0 - d1) / (2.0f * step);
 
-        d0 = Noise.Generate(x, y + step, z1);
-        d1 = Noise.Generate(x, y - step, z1 );
-        xdiffB = (d0 - d1) / (2.0f * step);
+        d0 = Noise.Generate(x, y + step, z);
+        d1 = Noise.Generate(x, y - step, z );
+        diffB = (d0 - d1) / (2.0f * step);
 
-        float curlNZ = xdiffA - xdiffB;
+        float curlNZ = diffA - diffB;
 
 
         // use this method for 3D sampler
@@ -124,15 +119,15 @@ public class CurlNoiseComponent : GH_Component
             // use this method for 2D sampler
             d0 = Noise.Generate(x, y + step);
             d1 = Noise.Generate(x, y - step);
-            xdiffA = (d0 - d1) / (2.0f * step);
+            diffA = (d0 - d1) / (2.0f * step);
 
             d0 = Noise.Generate(x + step, y);
             d1 = Noise.Generate(x - step, y);
-            xdiffB = (d0 - d1) / (2.0f * step);
+            diffB = (d0 - d1) / (2.0f * step);
 
             // The 2D curl rotates the gradient by a quarter turn, (dN/dy, -dN/dx, 0), so the
             // vector runs along the noise contours and has no Z part.
-            curl = new Vector3d(xdiffA, -xdiffB, 0);
+            curl = new Vector3d(diffA, -diffB, 0);
         }
 
         // The curl vector is output at its raw length; only the colour below uses the unitized

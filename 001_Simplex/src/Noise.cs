@@ -8,7 +8,7 @@ namespace Simplex
 /// through a permutation table, and adds the gradient's dot product with the offset to the
 /// point, falling off smoothly to zero within a fixed radius. Values lie within about -1..1.
 /// </summary>
-public class Noise
+public static class Noise
 {
     // 0..255 shuffled once from a fixed seed, then repeated so that nested look-ups need no wrap.
     private static readonly byte[] m_perm = CreatePermutation();
