@@ -21,7 +21,7 @@ public static class ConwayOperators
         var result = new ConwayMesh();
         // Result vertex index equals input face index, so the face lists from
         // OrderedFacesAroundVertex can be used as vertex indices directly.
-        for (var face = 0; face < mesh.FaceCount; face++) result.AddVertex(mesh.Centroid(mesh.Faces[face]));
+        for (var faceIndex = 0; faceIndex < mesh.FaceCount; faceIndex++) result.AddVertex(mesh.Centroid(mesh.Faces[faceIndex]));
         for (var vertex = 0; vertex < mesh.VertexCount; vertex++)
         {
             var faces = ConwayMesh.OrderedFacesAroundVertex(topology, vertex);
@@ -105,10 +105,10 @@ public static class ConwayOperators
             }
             var apex = mesh.Centroid(face);
             if (offset != 0) apex += offset * FaceNormal(mesh.Vertices, face);
-            var index = result.AddVertex(apex);
+            var apexIndex = result.AddVertex(apex);
             // Each face edge becomes a triangle to the apex, in the face winding. A face of n
             // sides becomes n triangles.
-            for (var i = 0; i < face.Length; i++) result.AddFace([face[i], face[(i + 1) % face.Length], index]);
+            for (var i = 0; i < face.Length; i++) result.AddFace([face[i], face[(i + 1) % face.Length], apexIndex]);
         }
         return Finalize(result);
     }
@@ -182,7 +182,7 @@ public static class ConwayOperators
         for (var i = 0; i < mesh.VertexCount; i++) result.AddVertex(Unitize(mesh.Vertices[i]));
         var faceVertex = new int[originalFaces.Count];
         // Face centre vertices sit after all original vertices, at index VertexCount + face index.
-        for (var face = 0; face < originalFaces.Count; face++) faceVertex[face] = result.AddVertex(Unitize(mesh.Centroid(originalFaces[face])));
+        for (var faceIndex = 0; faceIndex < originalFaces.Count; faceIndex++) faceVertex[faceIndex] = result.AddVertex(Unitize(mesh.Centroid(originalFaces[faceIndex])));
         const double third = 1.0 / 3.0;
         var point = new Dictionary<long, int>(EdgeKeyComparer.Instance);
         for (var faceIndex = 0; faceIndex < originalFaces.Count; faceIndex++)
@@ -292,9 +292,9 @@ public static class ConwayOperators
         {
             var face = originalFaces[faceIndex];
             var degree = face.Length;
-            var origin = new int[degree];
-            for (var i = 0; i < degree; i++) origin[i] = inner[ConwayMesh.Directed(faceIndex, face[i])];
-            result.AddFace(origin);
+            var innerFace = new int[degree];
+            for (var i = 0; i < degree; i++) innerFace[i] = inner[ConwayMesh.Directed(faceIndex, face[i])];
+            result.AddFace(innerFace);
             for (var i = 0; i < degree; i++)
             {
                 var u = face[i];
@@ -326,9 +326,9 @@ public static class ConwayOperators
                 if (!midpoint.ContainsKey(key)) midpoint[key] = result.AddVertex(0.5 * (mesh.Vertices[a] + mesh.Vertices[b]));
             }
         }
-        // Keyed by (face index, edge position i), not by vertex; center(f, i) sits inward from the
+        // Keyed by (face index, edge position i), not by vertex; inner(f, i) sits inward from the
         // midpoint of edge i of face f.
-        var center = new Dictionary<long, int>(EdgeKeyComparer.Instance);
+        var inner = new Dictionary<long, int>(EdgeKeyComparer.Instance);
         for (var faceIndex = 0; faceIndex < originalFaces.Count; faceIndex++)
         {
             var face = originalFaces[faceIndex];
@@ -338,16 +338,16 @@ public static class ConwayOperators
                 var a = face[i];
                 var b = face[(i + 1) % face.Length];
                 var edgeMid = 0.5 * (mesh.Vertices[a] + mesh.Vertices[b]);
-                center[ConwayMesh.Directed(faceIndex, i)] = result.AddVertex(edgeMid + 0.5 * (centroid - edgeMid));
+                inner[ConwayMesh.Directed(faceIndex, i)] = result.AddVertex(edgeMid + 0.5 * (centroid - edgeMid));
             }
         }
         for (var faceIndex = 0; faceIndex < originalFaces.Count; faceIndex++)
         {
             var face = originalFaces[faceIndex];
             var degree = face.Length;
-            var revised = new int[degree];
-            for (var i = 0; i < degree; i++) revised[i] = center[ConwayMesh.Directed(faceIndex, i)];
-            result.AddFace(revised);
+            var innerFace = new int[degree];
+            for (var i = 0; i < degree; i++) innerFace[i] = inner[ConwayMesh.Directed(faceIndex, i)];
+            result.AddFace(innerFace);
             for (var i = 0; i < degree; i++)
             {
                 var u = face[i];
@@ -355,7 +355,7 @@ public static class ConwayOperators
                 var w = face[(i + 2) % degree];
                 // Pentagon around corner v: inner point of edge u-v, midpoint of u-v, v, midpoint
                 // of v-w, inner point of edge v-w.
-                result.AddFace([center[ConwayMesh.Directed(faceIndex, i)], midpoint[ConwayMesh.Undirected(u, v)], v, midpoint[ConwayMesh.Undirected(v, w)], center[ConwayMesh.Directed(faceIndex, (i + 1) % degree)]]);
+                result.AddFace([inner[ConwayMesh.Directed(faceIndex, i)], midpoint[ConwayMesh.Undirected(u, v)], v, midpoint[ConwayMesh.Undirected(v, w)], inner[ConwayMesh.Directed(faceIndex, (i + 1) % degree)]]);
             }
         }
         return Finalize(result);
@@ -387,9 +387,9 @@ public static class ConwayOperators
         {
             var face = originalFaces[faceIndex];
             var degree = face.Length;
-            var origin = new int[degree];
-            for (var i = 0; i < degree; i++) origin[i] = point[ConwayMesh.Directed(face[i], face[(i + 1) % degree])];
-            result.AddFace(origin);
+            var innerFace = new int[degree];
+            for (var i = 0; i < degree; i++) innerFace[i] = point[ConwayMesh.Directed(face[i], face[(i + 1) % degree])];
+            result.AddFace(innerFace);
             for (var i = 0; i < degree; i++)
             {
                 var u = face[i];
@@ -413,7 +413,7 @@ public static class ConwayOperators
         var originalFaces = mesh.Faces;
         for (var i = 0; i < mesh.VertexCount; i++) result.AddVertex(Unitize(mesh.Vertices[i]));
         var point = new Dictionary<long, int>(EdgeKeyComparer.Instance);
-        var center = new Dictionary<long, int>(EdgeKeyComparer.Instance);
+        var inner = new Dictionary<long, int>(EdgeKeyComparer.Instance);
         for (var faceIndex = 0; faceIndex < originalFaces.Count; faceIndex++)
         {
             var face = originalFaces[faceIndex];
@@ -424,25 +424,25 @@ public static class ConwayOperators
                 var b = face[(i + 1) % face.Length];
                 var key = ConwayMesh.Directed(a, b);
                 var edgePoint = mesh.Vertices[a] + (1.0 / 3.0) * (mesh.Vertices[b] - mesh.Vertices[a]);
-                // The edge point is computed each time but stored only on first visit; the centre
+                // The edge point is computed each time but stored only on first visit; the inner
                 // point is added for every face and edge.
                 if (!point.ContainsKey(key)) point[key] = result.AddVertex(edgePoint);
-                center[ConwayMesh.Directed(faceIndex, i)] = result.AddVertex(Unitize(centroid + (1.0 / 3.0) * (edgePoint - centroid)));
+                inner[ConwayMesh.Directed(faceIndex, i)] = result.AddVertex(Unitize(centroid + (1.0 / 3.0) * (edgePoint - centroid)));
             }
         }
         for (var faceIndex = 0; faceIndex < originalFaces.Count; faceIndex++)
         {
             var face = originalFaces[faceIndex];
             var degree = face.Length;
-            var origin = new int[degree];
-            for (var i = 0; i < degree; i++) origin[i] = center[ConwayMesh.Directed(faceIndex, i)];
-            result.AddFace(origin);
+            var innerFace = new int[degree];
+            for (var i = 0; i < degree; i++) innerFace[i] = inner[ConwayMesh.Directed(faceIndex, i)];
+            result.AddFace(innerFace);
             for (var i = 0; i < degree; i++)
             {
                 var u = face[i];
                 var v = face[(i + 1) % degree];
                 var w = face[(i + 2) % degree];
-                result.AddFace([center[ConwayMesh.Directed(faceIndex, i)], point[ConwayMesh.Directed(u, v)], point[ConwayMesh.Directed(v, u)], v, point[ConwayMesh.Directed(v, w)], center[ConwayMesh.Directed(faceIndex, (i + 1) % degree)]]);
+                result.AddFace([inner[ConwayMesh.Directed(faceIndex, i)], point[ConwayMesh.Directed(u, v)], point[ConwayMesh.Directed(v, u)], v, point[ConwayMesh.Directed(v, w)], inner[ConwayMesh.Directed(faceIndex, (i + 1) % degree)]]);
             }
         }
         return Finalize(result);
@@ -527,7 +527,7 @@ public static class ConwayOperators
                 continue;
             }
 
-            var origin = mesh.Centroid(face);
+            var centroid = mesh.Centroid(face);
             // The normal is computed only when it will be used; a zero vector makes the outset
             // term vanish.
             var normal = outset != 0 ? FaceNormal(mesh.Vertices, face) : Rhino.Geometry.Vector3d.Zero;
@@ -535,7 +535,7 @@ public static class ConwayOperators
             for (var i = 0; i < degree; i++)
             {
                 var original = mesh.Vertices[face[i]];
-                inner[i] = result.AddVertex(original + amount * (origin - original) + outset * normal);
+                inner[i] = result.AddVertex(original + amount * (centroid - original) + outset * normal);
             }
             result.AddFace(inner);
             // Each quad runs outer u, outer v, inner v, inner u, matching the face winding.
@@ -672,7 +672,7 @@ public static class ConwayOperators
         var faceCentroid = new Rhino.Geometry.Point3d[originalFaces.Count];
         for (var f = 0; f < originalFaces.Count; f++) faceCentroid[f] = mesh.Centroid(originalFaces[f]);
 
-        var apexMid = new Dictionary<long, int>(EdgeKeyComparer.Instance);
+        var inner = new Dictionary<long, int>(EdgeKeyComparer.Instance);
         for (var f = 0; f < originalFaces.Count; f++)
         {
             var face = originalFaces[f];
@@ -683,7 +683,7 @@ public static class ConwayOperators
                 var edgeMid = (originalVertices[a] + originalVertices[b]) * 0.5;
                 // Keyed by directed edge, so each side of an edge gets its own inner point from
                 // its own face.
-                apexMid[ConwayMesh.Directed(a, b)] = result.AddVertex((edgeMid + faceCentroid[f]) * 0.5);
+                inner[ConwayMesh.Directed(a, b)] = result.AddVertex((edgeMid + faceCentroid[f]) * 0.5);
             }
         }
 
@@ -691,19 +691,19 @@ public static class ConwayOperators
         {
             var face = originalFaces[f];
             var degree = face.Length;
-            var mid = new int[degree];
-            for (var i = 0; i < degree; i++) mid[i] = apexMid[ConwayMesh.Directed(face[i], face[(i + 1) % degree])];
-            result.AddFace(mid);
+            var innerFace = new int[degree];
+            for (var i = 0; i < degree; i++) innerFace[i] = inner[ConwayMesh.Directed(face[i], face[(i + 1) % degree])];
+            result.AddFace(innerFace);
             for (var i = 0; i < degree; i++)
             {
                 var previous = face[(i - 1 + degree) % degree];
                 var current = face[i];
                 var next = face[(i + 1) % degree];
-                result.AddFace([apexMid[ConwayMesh.Directed(current, next)], apexMid[ConwayMesh.Directed(previous, current)], current]);
+                result.AddFace([inner[ConwayMesh.Directed(current, next)], inner[ConwayMesh.Directed(previous, current)], current]);
                 // The triangle across the edge is added only if the reverse half-edge exists, so
                 // open boundaries are skipped. On a closed mesh this creates a fan at each corner
                 // from both adjacent faces.
-                if (apexMid.TryGetValue(ConwayMesh.Directed(current, previous), out var neighborApex)) result.AddFace([previous, neighborApex, apexMid[ConwayMesh.Directed(previous, current)]]);
+                if (inner.TryGetValue(ConwayMesh.Directed(current, previous), out var neighborInner)) result.AddFace([previous, neighborInner, inner[ConwayMesh.Directed(previous, current)]]);
             }
         }
 
@@ -729,7 +729,7 @@ public static class ConwayOperators
             var len = ((Rhino.Geometry.Vector3d)pos[i]).Length;
             // Points at the origin have no direction to push along.
             if (len <= 1e-9) continue;
-            var targetPos = new Rhino.Geometry.Point3d(((Rhino.Geometry.Vector3d)pos[i]) * (r / len));
+            var targetPos = pos[i] * (r / len);
             pos[i] = pos[i] + degree * (targetPos - pos[i]);
         }
         return new ConwayMesh(pos, mesh.Faces);
@@ -947,7 +947,7 @@ public static class ConwayOperators
         var h = x * 374761393 + y * 668265263 + z * 1274126177;
         h = (h ^ (h >> 13)) * 1274126177;
         var value = (h ^ (h >> 16)) & 0x7FFFFFFF;
-        return value / 2147483647.0 * 2.0 - 1.0;
+        return value / (double)int.MaxValue * 2.0 - 1.0;
     }
 
     /// <summary>
