@@ -43,7 +43,7 @@ internal sealed class Coordinate
 
     public Point3d Point => m_point;
 
-    public double Minumum
+    public double Minimum
     {
         get => m_minimum;
         set => m_minimum = value;
@@ -64,11 +64,11 @@ internal sealed class Coordinate
             jiggle * ((m_rnd.Next(21) - 10) / 10.0));
     }
 
-    public double Magnitude(Coordinate b)
+    public double DistanceTo(Coordinate other)
     {
-        double dx = b.m_point.X - m_point.X;
-        double dy = b.m_point.Y - m_point.Y;
-        double dz = b.m_point.Z - m_point.Z;
+        double dx = other.m_point.X - m_point.X;
+        double dy = other.m_point.Y - m_point.Y;
+        double dz = other.m_point.Z - m_point.Z;
         return Math.Sqrt(dx * dx + dy * dy + dz * dz);
     }
 

@@ -40,16 +40,15 @@ public class GeodesicDome
 
         Point3d[] v = BaseVertices(shape);
 
-        foreach (int[] c in BuildFaces(v))
+        foreach (int[] face in BuildFaces(v))
         {
-            if (c.Length == 3)
+            if (face.Length == 3)
             {
-                SubdivideTriangle(v[c[0]], v[c[1]], v[c[2]], frequency);
+                SubdivideTriangle(v[face[0]], v[face[1]], v[face[2]], frequency);
             }
             else
             {
-                var f = c.Select(i => v[i]).ToArray();
-                SubdivideNgon(f, frequency);
+                SubdivideNgon(face.Select(i => v[i]).ToArray(), frequency);
             }
         }
 
@@ -508,9 +507,9 @@ public class GeodesicDome
         {
             var a = v[p] - center;
             var b = v[q] - center;
-            double ap = Math.Atan2(a * other, a * axis);
-            double bq = Math.Atan2(b * other, b * axis);
-            return ap.CompareTo(bq);
+            double angleP = Math.Atan2(a * other, a * axis);
+            double angleQ = Math.Atan2(b * other, b * axis);
+            return angleP.CompareTo(angleQ);
         });
 
         return indices.ToArray();

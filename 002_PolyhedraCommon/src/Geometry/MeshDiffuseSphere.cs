@@ -141,16 +141,16 @@ public class MeshDiffuseSphere
 
                 // The reported radius is half the nearest-neighbour distance; m_min_radius starts
                 // at 1.0, so the result never exceeds 1.
-                double radius = m_xyz[i].Magnitude(m_xyz[j]) / 2.0;
+                double radius = m_xyz[i].DistanceTo(m_xyz[j]) / 2.0;
 
                 if (radius < m_min_radius)
                 {
                     m_min_radius = radius;
                 }
 
-                if (radius < m_xyz[i].Minumum)
+                if (radius < m_xyz[i].Minimum)
                 {
-                    m_xyz[i].Minumum = radius;
+                    m_xyz[i].Minimum = radius;
                 }
             }
 

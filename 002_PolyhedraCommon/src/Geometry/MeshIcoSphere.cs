@@ -2,6 +2,7 @@ namespace PolyhedraCommon.Geometry;
 
 using System;
 using System.Collections.Generic;
+using Rhino;
 using Rhino.Geometry;
 
 /// <summary>
@@ -89,22 +90,22 @@ public class MeshIcoSphere
         // At 7 that is 327,680 faces and 163,842 vertices.
         for (var j = 0; j < subdivisions; ++j)
         {
-            var faces2 = new List<MeshFace>();
+            var subdivided = new List<MeshFace>();
             foreach (var tri in faces)
             {
                 // Replace triangle by 4 triangles.
-                var a = MidPoint(tri.A, tri.B);
-                var b = MidPoint(tri.B, tri.C);
-                var c = MidPoint(tri.C, tri.A);
+                var ab = MidPoint(tri.A, tri.B);
+                var bc = MidPoint(tri.B, tri.C);
+                var ca = MidPoint(tri.C, tri.A);
                 // Each child keeps its parent's winding order, so all normals stay pointing
                 // outward.
-                faces2.Add(new MeshFace(tri.A, a, c));
-                faces2.Add(new MeshFace(tri.B, b, a));
-                faces2.Add(new MeshFace(tri.C, c, b));
-                faces2.Add(new MeshFace(a, b, c));
+                subdivided.Add(new MeshFace(tri.A, ab, ca));
+                subdivided.Add(new MeshFace(tri.B, bc, ab));
+                subdivided.Add(new MeshFace(tri.C, ca, bc));
+                subdivided.Add(new MeshFace(ab, bc, ca));
             }
 
-            faces = faces2;
+            faces = subdivided;
             // The stored keys are edges of the level just split, and none of them is an edge of
             // the new faces, so they can be dropped.
             m_midpoints.Clear();
@@ -127,7 +128,7 @@ public class MeshIcoSphere
     {
         if (m_mesh is null)
         {
-            return int.MinValue + 1;
+            return RhinoMath.UnsetIntIndex;
         }
 
         var length = Math.Sqrt(p.X * p.X + p.Y * p.Y + p.Z * p.Z);
@@ -141,12 +142,11 @@ public class MeshIcoSphere
     /// </summary>
     private int MidPoint(int a, int b)
     {
-        var smaller = a < b;
-        long first = a < b ? a : b;
-        long second = smaller ? b : a;
+        long first = Math.Min(a, b);
+        long second = Math.Max(a, b);
         // The smaller index goes in the high 32 bits, so (a, b) and (b, a) give the same key. The
         // two triangles that share an edge then reuse one midpoint vertex. For example, 3 and 9
-        // give 3 << 32 + 9.
+        // give (3 << 32) + 9.
         var key = (first << 32) + second;
         if (m_midpoints.TryGetValue(key, out var r))
         {

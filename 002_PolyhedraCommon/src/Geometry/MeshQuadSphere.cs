@@ -33,7 +33,7 @@ namespace PolyhedraCommon.Geometry
         return;
 
       // Half-edge of a cube whose corners lie on the unit sphere: sqrt(3*d*d) = 1.
-      double d = 1.0f / Math.Sqrt(3.0);
+      double d = 1.0 / Math.Sqrt(3.0);
 
       var m = new Mesh();
       m.Vertices.Add(new Point3d(-d, -d, -d));
@@ -44,12 +44,12 @@ namespace PolyhedraCommon.Geometry
       m.Vertices.Add(new Point3d(d, -d, d));
       m.Vertices.Add(new Point3d(d, d, d));
       m.Vertices.Add(new Point3d(-d, d, d));
-      m.Faces.AddFace(new MeshFace(3, 2, 1, 0));//top
+      m.Faces.AddFace(new MeshFace(3, 2, 1, 0));//bottom
       m.Faces.AddFace(new MeshFace(2, 6, 5, 1));//right
-      m.Faces.AddFace(new MeshFace(5, 6, 7, 4));//bottom
+      m.Faces.AddFace(new MeshFace(5, 6, 7, 4));//top
       m.Faces.AddFace(new MeshFace(0, 4, 7, 3));//left
-      m.Faces.AddFace(new MeshFace(3, 7, 6, 2));//front
-      m.Faces.AddFace(new MeshFace(1, 5, 4, 0));//back
+      m.Faces.AddFace(new MeshFace(3, 7, 6, 2));//back
+      m.Faces.AddFace(new MeshFace(1, 5, 4, 0));//front
       m.FaceNormals.ComputeFaceNormals();
       m.Normals.ComputeNormals();
       m.Compact();
@@ -66,7 +66,7 @@ namespace PolyhedraCommon.Geometry
       {
         var vertex = m_mesh.Vertices.Point3dAt(i);
         var length = Math.Sqrt(vertex.X * vertex.X + vertex.Y * vertex.Y + vertex.Z * vertex.Z);
-        var new_vertex = (1.0f / length) * vertex;
+        var new_vertex = (1.0 / length) * vertex;
 
         m_mesh.Vertices.SetVertex(i, new_vertex);
       }

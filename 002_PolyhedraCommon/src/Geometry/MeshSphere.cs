@@ -11,14 +11,12 @@ namespace PolyhedraCommon.Geometry
     /// </summary>
     public static Mesh CreateIcoSphere(int subdivisions)
     {
-      var ico = new MeshIcoSphere(subdivisions);
-      return ico.ToMesh();
+      return new MeshIcoSphere(subdivisions).ToMesh();
     }
 
     public static Mesh CreateQuadSphere(int subdivisions)
     {
-      var qds = new MeshQuadSphere(subdivisions);
-      return qds.ToMesh();
+      return new MeshQuadSphere(subdivisions).ToMesh();
     }
 
     /// <summary>
@@ -26,8 +24,7 @@ namespace PolyhedraCommon.Geometry
     /// </summary>
     public static Mesh CreateTriangleSphere(Point3d center, double radius, double maxEdgeLength)
     {
-      var mts = new MeshTriangleSphere(center, radius, maxEdgeLength);
-      return mts.ToMesh();
+      return new MeshTriangleSphere(center, radius, maxEdgeLength).ToMesh();
     }
   }
 }

@@ -25,12 +25,12 @@ namespace PolyhedraCommon.Geometry
       Point3d[] unitpolylinepoints = new Point3d[5];
       unitpolylinepoints[0] = Point3d.Origin;
 
-      Vector3d unitvector = new Vector3d(
+      Vector3d edge = new Vector3d(
           System.Math.Cos(pitch),
           0.0,
           System.Math.Sin(pitch));
 
-      unitvector *= length;
+      edge *= length;
 
       for (int i = 1; i < frequency; i++)
       {
@@ -38,13 +38,13 @@ namespace PolyhedraCommon.Geometry
         // previous one ended.
         Transform rotate_up = Transform.Rotation(i * 2.0 * System.Math.PI / frequency, Vector3d.ZAxis, unitpolylinepoints[0]);
 
-        unitpolylinepoints[1] = unitpolylinepoints[0] + unitvector;
+        unitpolylinepoints[1] = unitpolylinepoints[0] + edge;
 
         unitpolylinepoints[3] = unitpolylinepoints[1];
         // Point3d is a struct, so transforming this copy leaves point 1 unchanged.
         unitpolylinepoints[3].Transform(rotate_up);
 
-        unitpolylinepoints[2] = unitpolylinepoints[3] + unitvector;
+        unitpolylinepoints[2] = unitpolylinepoints[3] + edge;
 
         unitpolylinepoints[4] = unitpolylinepoints[0];
 

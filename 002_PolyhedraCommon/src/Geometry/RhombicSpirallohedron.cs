@@ -25,21 +25,21 @@ namespace PolyhedraCommon.Geometry
         double phi    = (1.0 + Math.Sqrt(5.0)) / 2.0;
         // The golden-rhombus cone angle needs this value at most 1, which holds only for n from 2
         // to 5.
-        double cosArg = 1.0 / (Math.Sin(Math.PI / n) * Math.Sqrt(phi + 2.0));
-        if (cosArg > 1.0)
+        double sinAlpha = 1.0 / (Math.Sin(Math.PI / n) * Math.Sqrt(phi + 2.0));
+        if (sinAlpha > 1.0)
           throw new ArgumentException(
               $"Default (golden-rhombus) cone angle is not feasible for n = {n} " +
               $"(valid only for 2 <= n <= 5). Pass coneHalfAngle explicitly.", nameof(n));
-        alpha = Math.Asin(cosArg);
+        alpha = Math.Asin(sinAlpha);
       }
 
       // n unit edge directions evenly spaced around a cone of half-angle alpha about +Z.
-      var dihedrals = new Vector3d[n];
+      var directions = new Vector3d[n];
       double sinA = Math.Sin(alpha), cosA = Math.Cos(alpha);
       for (int i = 0; i < n; i++)
       {
         double phi = 2.0 * Math.PI * i / n;
-        dihedrals[i] = new Vector3d(sinA * Math.Cos(phi), sinA * Math.Sin(phi), cosA);
+        directions[i] = new Vector3d(sinA * Math.Cos(phi), sinA * Math.Sin(phi), cosA);
       }
 
       int P         = n;
@@ -51,7 +51,7 @@ namespace PolyhedraCommon.Geometry
       // The sum of all directions is the top vertex; index 0 is the origin and index 1 the apex,
       // which GetIdx maps from -2 and -1.
       Vector3d apex  = Vector3d.Zero;
-      for (int i = 0; i < P; i++) apex += dihedrals[i];
+      for (int i = 0; i < P; i++) apex += directions[i];
 
       var m = new Mesh();
       m.Vertices.Add(0.0, 0.0, 0.0);
@@ -65,14 +65,14 @@ namespace PolyhedraCommon.Geometry
         // changing either order breaks the face indices.
         for (int i = 0; i < P - sStep; i++)
         {
-          v += dihedrals[(s * sStep + i) % P];
+          v += directions[(s * sStep + i) % P];
 
           Vector3d w = Vector3d.Zero;
           for (int j = 0; j < sStep; j++)
           {
             Vector3d vw = v + w;
             m.Vertices.Add(vw.X, vw.Y, vw.Z);
-            w += dihedrals[PosMod((s - 1) * sStep + j, P)];
+            w += directions[PosMod((s - 1) * sStep + j, P)];
 
             int vi1 = GetIdx(P, s, sStep, numSpirals, i - 1, j);
             int vi2 = GetIdx(P, s, sStep, numSpirals, i,     j);
@@ -109,8 +109,8 @@ namespace PolyhedraCommon.Geometry
       if (double.IsNaN(alpha))
       {
         double phi    = (1.0 + Math.Sqrt(5.0)) / 2.0;
-        double cosArg = 1.0 / (Math.Sin(Math.PI / P) * Math.Sqrt(phi + 2.0));
-        alpha = cosArg <= 1.0 ? Math.Asin(cosArg) : (Math.PI / 3.0);
+        double sinAlpha = 1.0 / (Math.Sin(Math.PI / P) * Math.Sqrt(phi + 2.0));
+        alpha = sinAlpha <= 1.0 ? Math.Asin(sinAlpha) : (Math.PI / 3.0);
       }
 
       return Create(P, sStep, alpha);

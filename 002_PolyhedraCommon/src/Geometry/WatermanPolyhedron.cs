@@ -120,7 +120,7 @@ namespace PolyhedraCommon.Geometry
       double radius = System.Math.Sqrt(radius2);
       // The tolerance scales with radius2 so points lying exactly on the sphere survive rounding;
       // radius2 4 gives 5e-9.
-      double R2J = 1.0e-9 * (radius2 + 1.0);
+      double tolerance = 1.0e-9 * (radius2 + 1.0);
       // Past radius 6, only a shell 4 units thick is kept, which shrinks the point set passed to
       // the hull.
       bool hollow = radius > 6.0;
@@ -147,10 +147,10 @@ namespace PolyhedraCommon.Geometry
             double dx = i - ox;
             double dy = j - oy;
             double dz = k - oz;
-            double R2 = dx * dx + dy * dy + dz * dz;
+            double distance2 = dx * dx + dy * dy + dz * dz;
 
-            if (R2 > radius2 + R2J) continue;
-            if (hollow && R2 < rinner2) continue;
+            if (distance2 > radius2 + tolerance) continue;
+            if (hollow && distance2 < rinner2) continue;
 
             points.Add(new Point3d(i, j, k));
           }

@@ -23,8 +23,7 @@ namespace PolyhedraCommon.Geometry
 
     public static Mesh Create(int count, double height, double angleDegrees, double cutProportion, double kiteRatio)
     {
-      double unused;
-      return Create(count, height, angleDegrees, cutProportion, kiteRatio, out unused);
+      return Create(count, height, angleDegrees, cutProportion, kiteRatio, out _);
     }
 
     /// <summary>
@@ -61,7 +60,7 @@ namespace PolyhedraCommon.Geometry
       double rhombusMajor = cut / (ratioSum * horizontal);
 
       // Always 0 because apexZ equals h; the dome is cut at the z = 0 plane.
-      double generatedApexZ = apexZ - h;
+      double cutPlaneZ = apexZ - h;
 
       AddVertex(vertices, new Point3d(0.0, 0.0, apexZ));
 
@@ -83,7 +82,7 @@ namespace PolyhedraCommon.Geometry
       double closestDistance = double.MaxValue;
       bool closed = false;
       // Slack of 0.0001 lets a vertex landing on the cut plane count as inside.
-      double tolerance = generatedApexZ - 0.0001;
+      double lowestZ = cutPlaneZ - 0.0001;
 
       // Create the additional bands.
       for (int layer = 1; layer <= rows && !closed; layer++)
@@ -102,12 +101,12 @@ namespace PolyhedraCommon.Geometry
           // relativeSize, to grow the kite outward.
           var outer = Add(previous, Mul(Sub(Mid(topPoint, next), previous), 1.0 + relativeSize));
 
-          if (outer.Z >= tolerance)
+          if (outer.Z >= lowestZ)
           {
             int outerIndex = AddVertex(vertices, outer);
             AddFace(vertices, faces, top, innerPrevious, innerNext, outerIndex);
 
-            if (Math.Abs(outer.Z - generatedApexZ) < 0.0001)
+            if (Math.Abs(outer.Z - cutPlaneZ) < 0.0001)
             {
               closed = true;
               capIndices.Add(outerIndex);
@@ -119,7 +118,7 @@ namespace PolyhedraCommon.Geometry
           {
             // Linear interpolation to where the edges cross z = 0; the kite becomes a pentagon
             // clipped at the cut.
-            double fraction = (generatedApexZ - topPoint.Z) / (outer.Z - topPoint.Z);
+            double fraction = (cutPlaneZ - topPoint.Z) / (outer.Z - topPoint.Z);
             var outerCut1 = Add(topPoint, Mul(Sub(outer, topPoint), fraction));
             var outerCut2 = Add(next, Mul(Sub(outer, next), fraction));
 
@@ -135,7 +134,7 @@ namespace PolyhedraCommon.Geometry
 
           // The band vertex nearest the cut plane gives the cut proportion that would land exactly
           // on a vertex.
-          double distance = Math.Abs(outer.Z - generatedApexZ);
+          double distance = Math.Abs(outer.Z - cutPlaneZ);
           if (distance < closestDistance)
           {
             closestDistance = distance;
