@@ -113,7 +113,7 @@ public class PluginTests
         Assert.Equal(typeof(SnubCubeLaevo), model.FindByType("snubcubelaevo"));
         Assert.Null(model.FindByName("SnubCubeLaevo"));
 
-        model.OnSeletedItemChanged(model.Objects.ElementAt(row));
+        model.OnSelectedItemChanged(model.Objects.ElementAt(row));
         Assert.Equal("Cuboctahedron", new Eto.Forms.Clipboard().Text);
     }
 

@@ -45,16 +45,16 @@ namespace PolyhedraCommon.Library
         {
             lock (m_locker)
             {
-                foreach (var namespace_ in PolyhedraUtils.Namespaces())
+                foreach (var namespaceName in PolyhedraUtils.Namespaces())
                 {
-                    if (!string.IsNullOrEmpty(namespace_))
+                    if (!string.IsNullOrEmpty(namespaceName))
                     {
                         // Count the polyhedron types per namespace
                         var last =
-                            namespace_.Split('.').Last();
+                            namespaceName.Split('.').Last();
 
                         var count = 0;
-                        foreach (var type in PolyhedraUtils.Types(namespace_))
+                        foreach (var type in PolyhedraUtils.Types(namespaceName))
                         {
                             // The category number is taken before this namespace's name is added.
                             // So the first namespace that has types gets 1, which becomes its
@@ -93,13 +93,10 @@ namespace PolyhedraCommon.Library
         {
             get
             {
-                string[] rc;
                 lock (m_locker)
                 {
-                    rc = m_categories.ToArray();
+                    return m_categories.ToArray();
                 }
-
-                return rc;
             }
         }
 
@@ -107,13 +104,10 @@ namespace PolyhedraCommon.Library
         {
             get
             {
-                PolyhedronEntry[] result;
                 lock (m_locker)
                 {
-                    result = m_items.ToArray();
+                    return m_items.ToArray();
                 }
-
-                return result;
             }
         }
 
@@ -126,16 +120,16 @@ namespace PolyhedraCommon.Library
             string[] result;
             lock (m_locker)
             {
-                var rc = new string[0];
+                var empty = new string[0];
                 if (string.IsNullOrEmpty(category))
-                    result = rc;
+                    result = empty;
                 else
                 {
                     var categoryIndex = m_categories.FindIndex(s =>
                         s.Equals(category, StringComparison.OrdinalIgnoreCase));
 
                     if (categoryIndex < 0 || categoryIndex >= m_categories.Count)
-                        result = rc;
+                        result = empty;
                     else
                     {
                         var items = new List<string>();
@@ -152,7 +146,7 @@ namespace PolyhedraCommon.Library
                         {
                             var entries = m_items.Where(x => x.Category == categoryIndex).ToArray();
                             if (entries.Length == 0)
-                                result = rc;
+                                result = empty;
                             else
                             {
                                 items.AddRange(entries.Select(item => item.Name));
@@ -172,18 +166,15 @@ namespace PolyhedraCommon.Library
         /// </summary>
         public Type FindByName(string name)
         {
-            Type type;
+            Type type = null;
             lock (m_locker)
             {
-                Type ptr = null;
                 if (!string.IsNullOrEmpty(name))
                 {
-                    ptr = m_items.Where(c =>
+                    type = m_items.Where(c =>
                             c.Name.Equals(name, StringComparison.OrdinalIgnoreCase))
                         .FirstOrDefault()?.Type;
                 }
-
-                type = ptr;
             }
 
             return type;
@@ -194,18 +185,15 @@ namespace PolyhedraCommon.Library
         /// </summary>
         public Type FindByType(string name)
         {
-            Type type;
+            Type type = null;
             lock (m_locker)
             {
-                Type ptr = null;
                 if (!string.IsNullOrEmpty(name))
                 {
-                    ptr = m_items.Where(c =>
+                    type = m_items.Where(c =>
                             c.TypeName.Equals(name, StringComparison.OrdinalIgnoreCase))
                         .FirstOrDefault()?.Type;
                 }
-
-                type = ptr;
             }
 
             return type;
@@ -223,7 +211,7 @@ namespace PolyhedraCommon.Library
             Category = category;
             Type = type;
 
-            var attribute = type.GetCustomAttribute(typeof(PolyhedronAttribute), false) as PolyhedronAttribute;
+            var attribute = type.GetCustomAttribute<PolyhedronAttribute>(false);
             if (null != attribute)
             {
                 Name = attribute.Name;

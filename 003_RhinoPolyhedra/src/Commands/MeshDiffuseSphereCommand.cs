@@ -38,17 +38,17 @@ namespace RhinoPolyhedra.Commands
     protected override Result RunCommand(RhinoDoc doc, RunMode mode)
     {
       // Options
-      OptionInteger optionInteger = new OptionInteger(m_number, 4, int.MaxValue);
+      OptionInteger optionCount = new OptionInteger(m_number, 4, int.MaxValue);
       // This toggle is never added to either prompt, so m_limit cannot be changed from the command
       // line.
-      OptionToggle optionToggle = new OptionToggle(m_limit, "Off", "On");
-      OptionDouble optionDouble = new OptionDouble(m_jiggle, RhinoMath.SqrtEpsilon, double.MaxValue);
+      OptionToggle optionLimit = new OptionToggle(m_limit, "Off", "On");
+      OptionDouble optionJiggle = new OptionDouble(m_jiggle, RhinoMath.SqrtEpsilon, double.MaxValue);
 
       // Center
       GetPoint getPointCenter = new GetPoint();
       getPointCenter.SetCommandPrompt("Center of mesh diffuse sphere");
-      getPointCenter.AddOptionInteger("Count", ref optionInteger, "Number of point charges on sphere");
-      getPointCenter.AddOptionDouble("Jiggle", ref optionDouble, "Lower limit of largest movement below which relaxation stops");
+      getPointCenter.AddOptionInteger("Count", ref optionCount, "Number of point charges on sphere");
+      getPointCenter.AddOptionDouble("Jiggle", ref optionJiggle, "Lower limit of largest movement below which relaxation stops");
 
       // Get point
       GetResult resultCenter;
@@ -62,26 +62,26 @@ namespace RhinoPolyhedra.Commands
 
       Point3d center = getPointCenter.Point();
 
-      // Bottom point
-      GetMeshPoint getPointBottom = new GetMeshPoint(center);
-      getPointBottom.SetCommandPrompt("Scale factor or reference point");
+      // Scale factor or reference point
+      GetMeshPoint getPointScale = new GetMeshPoint(center);
+      getPointScale.SetCommandPrompt("Scale factor or reference point");
       // Accepting a number lets the user type a scale factor instead of picking a reference point.
-      getPointBottom.AcceptNumber(true, false);
-      getPointBottom.SetBasePoint(center, true);
-      getPointBottom.DrawLineFromPoint(center, true);
-      getPointBottom.AddOptionInteger("Count", ref optionInteger, "Number of point charges on sphere");
-      getPointBottom.AddOptionDouble("Jiggle", ref optionDouble, "Lower limit of largest movement below which relaxation stops");
+      getPointScale.AcceptNumber(true, false);
+      getPointScale.SetBasePoint(center, true);
+      getPointScale.DrawLineFromPoint(center, true);
+      getPointScale.AddOptionInteger("Count", ref optionCount, "Number of point charges on sphere");
+      getPointScale.AddOptionDouble("Jiggle", ref optionJiggle, "Lower limit of largest movement below which relaxation stops");
 
       // Get scale factor or point, draw preview
       Transform xform = Transform.Identity;
       Result result = Result.Failure;
       Mesh mesh;
-      GetResult resultBottom;
+      GetResult resultScale;
       // The sphere is rebuilt on each pass so the preview reflects any Count or Jiggle change made
       // at this prompt.
       do
       {
-        mesh = GetMeshDiffuseSphere(optionInteger.CurrentValue, optionDouble.CurrentValue, doc.ModelAbsoluteTolerance);
+        mesh = GetMeshDiffuseSphere(optionCount.CurrentValue, optionJiggle.CurrentValue, doc.ModelAbsoluteTolerance);
         if (mesh is null)
         {
           RhinoApp.WriteLine("Unable to mesh diffuse sphere.");
@@ -91,22 +91,22 @@ namespace RhinoPolyhedra.Commands
         // The mesh is unitized so CalculateTransform can scale it from a unit size to the picked
         // distance or typed factor.
         PolyhedraUtils.UnitizeMesh(mesh);
-        getPointBottom.Mesh = mesh;
-        resultBottom = getPointBottom.Get();
-      } while (resultBottom == GetResult.Option);
+        getPointScale.Mesh = mesh;
+        resultScale = getPointScale.Get();
+      } while (resultScale == GetResult.Option);
 
-      if (resultBottom == GetResult.Point)
+      if (resultScale == GetResult.Point)
       {
         // Get point
-        RhinoView view = getPointBottom.View();
-        if (!(view is null) && getPointBottom.CalculateTransform(view.ActiveViewport, getPointBottom.Point(), out xform))
+        RhinoView view = getPointScale.View();
+        if (!(view is null) && getPointScale.CalculateTransform(view.ActiveViewport, getPointScale.Point(), out xform))
           result = xform.IsValid ? Result.Success : Result.Failure;
       }
-      else if (resultBottom == GetResult.Number)
+      else if (resultScale == GetResult.Number)
       {
-        RhinoView view = getPointBottom.View();
+        RhinoView view = getPointScale.View();
         // A negative typed factor is made positive, so -2 scales the same as 2.
-        if (!(view is null) && getPointBottom.CalculateTransform(view.ActiveViewport, Math.Abs(getPointBottom.Number()), out xform))
+        if (!(view is null) && getPointScale.CalculateTransform(view.ActiveViewport, Math.Abs(getPointScale.Number()), out xform))
           result = xform.IsValid ? Result.Success : Result.Failure;
       }
       else
@@ -116,7 +116,7 @@ namespace RhinoPolyhedra.Commands
         return result;
 
       // New
-      Mesh newMesh = GetMeshDiffuseSphere(optionInteger.CurrentValue, optionDouble.CurrentValue, doc.ModelAbsoluteTolerance);
+      Mesh newMesh = GetMeshDiffuseSphere(optionCount.CurrentValue, optionJiggle.CurrentValue, doc.ModelAbsoluteTolerance);
       if (newMesh is null)
       {
         RhinoApp.WriteLine("Unable to mesh diffuse sphere.");
@@ -130,8 +130,8 @@ namespace RhinoPolyhedra.Commands
 
       // Options are stored only after the mesh is added, so a cancelled or failed run keeps the
       // previous settings.
-      m_number = optionInteger.CurrentValue;
-      m_jiggle = optionDouble.CurrentValue;
+      m_number = optionCount.CurrentValue;
+      m_jiggle = optionJiggle.CurrentValue;
       return Result.Success;
     }
 

@@ -74,11 +74,11 @@ namespace RhinoPolyhedra.Commands
       Result rc = Result.Failure;
       if (resultRadius == GetResult.Number)
       {
-        double result = Math.Abs(getPointRadius.Number());
+        double radius = Math.Abs(getPointRadius.Number());
         Transform xform = Transform.Identity;
 
         // With no view the viewport is null, and CalculateTransform fails.
-        if (getPointRadius.CalculateTransform(getPointRadius.View()?.ActiveViewport, result, out xform))
+        if (getPointRadius.CalculateTransform(getPointRadius.View()?.ActiveViewport, radius, out xform))
         {
           // The preview mesh itself is transformed and added, so no second mesh is built.
           Mesh mesh = getPointRadius.Mesh;
@@ -88,7 +88,7 @@ namespace RhinoPolyhedra.Commands
             doc.Objects.AddMesh(getPointRadius.Mesh);
             doc.Views.Redraw();
             // A typed radius is stored as its absolute value, so it becomes the next default.
-            m_radius = result;
+            m_radius = radius;
             rc = Result.Success;
           }
         }

@@ -64,10 +64,10 @@ namespace RhinoPolyhedra.Commands
       Result rc = Result.Failure;
       if (resultRadius == GetResult.Number)
       {
-        double result = Math.Abs(getPointRadius.Number());
+        double radius = Math.Abs(getPointRadius.Number());
         Transform xform = Transform.Identity;
 
-        if (getPointRadius.CalculateTransform(getPointRadius.View()?.ActiveViewport, result, out xform))
+        if (getPointRadius.CalculateTransform(getPointRadius.View()?.ActiveViewport, radius, out xform))
         {
           Mesh mesh = getPointRadius.Mesh;
           if (!(mesh is null))
@@ -77,7 +77,7 @@ namespace RhinoPolyhedra.Commands
             // transformed in place.
             doc.Objects.AddMesh(getPointRadius.Mesh);
             doc.Views.Redraw();
-            m_radius = result;
+            m_radius = radius;
             rc = Result.Success;
           }
         }

@@ -73,27 +73,27 @@ namespace RhinoPolyhedra.Commands
       Result rc = Result.Failure;
       if (resultRadius == GetResult.Number)
       {
-        double result = Math.Abs(getPointRadius.Number());
+        double radius = Math.Abs(getPointRadius.Number());
         // A typed radius orients the sphere to the construction plane. A picked point instead aims
         // the sphere's X axis at that point.
-        Mesh mesh = getPointRadius.CalculateMesh(getPointRadius.View()?.ActiveViewport, result);
+        Mesh mesh = getPointRadius.CalculateMesh(getPointRadius.View()?.ActiveViewport, radius);
         if (!(mesh is null))
         {
           doc.Objects.AddMesh(mesh);
           doc.Views.Redraw();
-          m_radius = result;
+          m_radius = radius;
           rc = Result.Success;
         }
       }
       else if (resultRadius == GetResult.Point)
       {
-        Point3d result = getPointRadius.Point();
-        Mesh mesh = getPointRadius.CalculateMesh(getPointRadius.View()?.ActiveViewport, result);
+        Point3d point = getPointRadius.Point();
+        Mesh mesh = getPointRadius.CalculateMesh(getPointRadius.View()?.ActiveViewport, point);
         if (!(mesh is null))
         {
           doc.Objects.AddMesh(mesh);
           doc.Views.Redraw();
-          m_radius = result.DistanceTo(center);
+          m_radius = point.DistanceTo(center);
           rc = Result.Success;
         }
       }

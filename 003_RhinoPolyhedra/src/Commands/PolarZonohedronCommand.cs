@@ -51,8 +51,7 @@ namespace RhinoPolyhedra.Commands
       OptionInteger optionFrequency = new OptionInteger(frequency, MIN_FREQUENCY, MAX_FREQUENCY);
       OptionDouble optionPitch = new OptionDouble(pitchAngle, MIN_PITCH, MAX_PITCH);
 
-      GetPolyhedronPoint getPointPolyhedron;
-      getPointPolyhedron = new GetPolyhedronPoint(center);
+      GetPolyhedronPoint getPointPolyhedron = new GetPolyhedronPoint(center);
       getPointPolyhedron.SetCommandPrompt("Scale factor or reference point");
       getPointPolyhedron.AcceptNumber(true, false);
 

@@ -167,7 +167,7 @@ namespace RhinoPolyhedra.Commands
                             // solid list (all values in declaration order) and for the explicit
                             // Curve, Mesh, Surface list only because it matches that declaration
                             // order; reordering the enum or the option list breaks the mapping.
-                            OutputType[] values = Enum.GetValues(typeof(OutputType)).Cast<OutputType>().ToList().ToArray();
+                            OutputType[] values = Enum.GetValues(typeof(OutputType)).Cast<OutputType>().ToArray();
                             output_type = values[option.CurrentListOptionIndex];
                         }
                         else if (color_index == option.Index)

@@ -75,7 +75,7 @@ namespace RhinoPolyhedra.Commands
             var successCount = 0;
             var failureCount = 0;
 
-            foreach (var obj in viewModel.Objects)
+            foreach (var item in viewModel.Objects)
             {
                 // Lets the application process pending events between shapes during the long loop.
                 RhinoApp.Wait();
@@ -83,7 +83,7 @@ namespace RhinoPolyhedra.Commands
                 // Entries whose type is not a Polyhedron are skipped. So are shapes whose Create
                 // returns false, and neither tally counts them. Total can therefore exceed created
                 // plus not created.
-                if (Activator.CreateInstance(obj.Type) is Polyhedron polyhedron)
+                if (Activator.CreateInstance(item.Type) is Polyhedron polyhedron)
                 {
                     if (polyhedron.Create())
                     {
@@ -148,10 +148,10 @@ namespace RhinoPolyhedra.Commands
                 }
                 else
                 {
-                    var faceMesh = polyhedron.ToMeshFaces(0.01);
-                    if (faceMesh != null)
+                    var faceMeshes = polyhedron.ToMeshFaces(0.01);
+                    if (faceMeshes != null)
                     {
-                        meshList.AddRange(faceMesh);
+                        meshList.AddRange(faceMeshes);
                     }
                 }
 

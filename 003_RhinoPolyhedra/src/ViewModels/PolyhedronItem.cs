@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Reflection;
 using PolyhedraCommon;
 using Eto.Forms;
 using PolyhedraCommon.Library;
@@ -28,7 +29,7 @@ namespace RhinoPolyhedra.ViewModels
       Category = category;
       Type = type;
       // If the type has no PolyhedronAttribute, Name and Notation stay null and the counts stay 0.
-      if (System.Reflection.CustomAttributeExtensions.GetCustomAttribute(type, typeof(PolyhedronAttribute), false) is PolyhedronAttribute attribute)
+      if (type.GetCustomAttribute<PolyhedronAttribute>(false) is PolyhedronAttribute attribute)
       {
         Name = attribute.Name;
         Notation = attribute.Notation;

@@ -63,8 +63,8 @@ namespace RhinoPolyhedra.ViewModels
         {
           // A space is put before each capital letter that is not at the start of a word, e.g.
           // "PlatonicSolids" becomes "Platonic Solids".
-          var str_polyhedron = Regex.Replace(categoryName, "(\\B[A-Z])", " $1");
-          Categories.Add(str_polyhedron);
+          var categoryLabel = Regex.Replace(categoryName, "(\\B[A-Z])", " $1");
+          Categories.Add(categoryLabel);
         }
       }
 
@@ -228,7 +228,7 @@ namespace RhinoPolyhedra.ViewModels
       return 0;
     }
 
-    public void OnSeletedItemChanged(PolyhedronItem item)
+    public void OnSelectedItemChanged(PolyhedronItem item)
     {
       // The field is set directly, with no SetProperty, so the change event is raised by hand
       // below and only for a non-null item.

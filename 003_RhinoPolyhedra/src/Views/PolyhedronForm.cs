@@ -19,9 +19,9 @@ namespace RhinoPolyhedra.Views
 
     public PolyhedronForm()
     {
-      var view = new LabelSeparator { Text = LOC.STR("View"), TabIndex = 0 };
-      var label2 = new LabelSeparator { Text = LOC.STR("Category"), TabIndex = 2 };
-      var label3 = new LabelSeparator { Text = LOC.STR("Polyhedron"), TabIndex = 4 };
+      var viewLabel = new LabelSeparator { Text = LOC.STR("View"), TabIndex = 0 };
+      var categoryLabel = new LabelSeparator { Text = LOC.STR("Category"), TabIndex = 2 };
+      var polyhedronLabel = new LabelSeparator { Text = LOC.STR("Polyhedron"), TabIndex = 4 };
       var image = CreateImageView();
       var categories = CreateDropDown();
       var searchBox = CreateSearchBox();
@@ -37,7 +37,7 @@ namespace RhinoPolyhedra.Views
           Spacing = new Size(4, 4),
           Rows =
             {
-              view,
+              viewLabel,
               new TableRow(new TableLayout
                   {
                     Padding = new Padding(4),
@@ -45,7 +45,7 @@ namespace RhinoPolyhedra.Views
                     Rows = { new TableRow(image) }
                   }
                 ) { ScaleHeight = true },
-              label2,
+              categoryLabel,
               new TableRow(new TableLayout
                   {
                     Padding = new Padding(4),
@@ -53,7 +53,7 @@ namespace RhinoPolyhedra.Views
                     Rows = { new TableRow(categories) }
                   }
                 ),
-              label3,
+              polyhedronLabel,
               new TableRow(new TableLayout
                   {
                     Padding = new Padding(4),
@@ -117,7 +117,7 @@ namespace RhinoPolyhedra.Views
         if (model != null)
         {
           var item = grid.SelectedItem as PolyhedronItem;
-          model.OnSeletedItemChanged(item);
+          model.OnSelectedItemChanged(item);
         }
       };
 

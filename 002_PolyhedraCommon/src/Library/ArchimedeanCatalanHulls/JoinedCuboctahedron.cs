@@ -10,5 +10,5 @@ public class JoinedCuboctahedron: Polyhedron
     /// Built at unit edge length rather than a size the user enters.
     /// </summary>
     public override PolyhedronPrompt Prompt => PolyhedronPrompt.UnitEdgeLength;
-    public override Type? Dual => null;
+    public override Type Dual => null;
 }

@@ -10,5 +10,5 @@ public class JoinedIcosidodecahedron: Polyhedron
     /// <summary>
     /// Null because no dual shape is recorded for joined hulls.
     /// </summary>
-    public override Type? Dual => null;
+    public override Type Dual => null;
 }

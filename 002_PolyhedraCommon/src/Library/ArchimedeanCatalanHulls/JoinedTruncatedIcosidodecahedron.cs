@@ -7,5 +7,5 @@ namespace PolyhedraCommon.Library.ArchimedeanCatalanHulls;
 public class JoinedTruncatedIcosidodecahedron: Polyhedron
 {
     public override PolyhedronPrompt Prompt => PolyhedronPrompt.UnitEdgeLength;
-    public override Type? Dual => null;
+    public override Type Dual => null;
 }

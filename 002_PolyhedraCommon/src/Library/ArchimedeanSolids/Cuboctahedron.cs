@@ -11,7 +11,7 @@ public class Cuboctahedron : Polyhedron
     public override PolyhedronPrompt Prompt => PolyhedronPrompt.EdgeLength;
 
     /// <summary>
-    /// Dual is non-nullable here because every Archimedean solid has a Catalan dual.
+    /// Every Archimedean solid has a Catalan dual.
     /// </summary>
     public override Type Dual => typeof(RhombicDodecahedron);
 }

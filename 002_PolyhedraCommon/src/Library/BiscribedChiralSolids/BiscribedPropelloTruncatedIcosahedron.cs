@@ -13,5 +13,5 @@ public class BiscribedPropelloTruncatedIcosahedron: Polyhedron
     /// Sized by inscribed radius rather than edge length.
     /// </summary>
     public override PolyhedronPrompt Prompt => PolyhedronPrompt.InscribedRadius;
-    public override Type? Dual => typeof(BiscribedPropelloPentakisDodecahedron);
+    public override Type Dual => typeof(BiscribedPropelloPentakisDodecahedron);
 }

@@ -12,5 +12,5 @@ public class BiscribedPropelloTruncatedIcosidodecahedron: Polyhedron
     /// Sized by inscribed radius, like the other propello shapes here.
     /// </summary>
     public override PolyhedronPrompt Prompt => PolyhedronPrompt.InscribedRadius;
-    public override Type? Dual => typeof(BiscribedPropelloDisdyakisTriacontahedron);
+    public override Type Dual => typeof(BiscribedPropelloDisdyakisTriacontahedron);
 }

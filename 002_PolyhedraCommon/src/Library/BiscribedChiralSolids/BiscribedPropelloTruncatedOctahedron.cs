@@ -12,5 +12,5 @@ public class BiscribedPropelloTruncatedOctahedron: Polyhedron
     /// Sized by inscribed radius rather than edge length.
     /// </summary>
     public override PolyhedronPrompt Prompt => PolyhedronPrompt.InscribedRadius;
-    public override Type? Dual => typeof(BiscribedPropelloTetrakisHexahedron);
+    public override Type Dual => typeof(BiscribedPropelloTetrakisHexahedron);
 }

@@ -12,5 +12,5 @@ public class BiscribedSnubCubeLaevo: Polyhedron
     /// Sized by inscribed radius.
     /// </summary>
     public override PolyhedronPrompt Prompt => PolyhedronPrompt.InscribedRadius;
-    public override Type? Dual => typeof(BiscribedPentagonalIcositetrahedronDextro);
+    public override Type Dual => typeof(BiscribedPentagonalIcositetrahedronDextro);
 }

@@ -13,5 +13,5 @@ public class BiscribedSnubDodecahedronLaevo: Polyhedron
     /// Sized by inscribed radius.
     /// </summary>
     public override PolyhedronPrompt Prompt => PolyhedronPrompt.InscribedRadius;
-    public override Type? Dual => typeof(BiscribedPentagonalHexecontahedronDextro);
+    public override Type Dual => typeof(BiscribedPentagonalHexecontahedronDextro);
 }

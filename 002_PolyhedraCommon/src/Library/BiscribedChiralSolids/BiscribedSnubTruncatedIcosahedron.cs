@@ -12,5 +12,5 @@ public class BiscribedSnubTruncatedIcosahedron: Polyhedron
     /// Sized by inscribed radius.
     /// </summary>
     public override PolyhedronPrompt Prompt => PolyhedronPrompt.InscribedRadius;
-    public override Type? Dual => typeof(BiscribedDualSnubTruncatedIcosahedron);
+    public override Type Dual => typeof(BiscribedDualSnubTruncatedIcosahedron);
 }

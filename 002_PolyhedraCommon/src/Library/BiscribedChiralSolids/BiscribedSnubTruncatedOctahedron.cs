@@ -12,5 +12,5 @@ public class BiscribedSnubTruncatedOctahedron: Polyhedron
     /// Sized by inscribed radius.
     /// </summary>
     public override PolyhedronPrompt Prompt => PolyhedronPrompt.InscribedRadius;
-    public override Type? Dual => typeof(BiscribedDualSnubTruncatedOctahedron);
+    public override Type Dual => typeof(BiscribedDualSnubTruncatedOctahedron);
 }

@@ -12,5 +12,5 @@ public class BiscribedTetrakisSnubCubeLaevo: Polyhedron
     /// Unlike the other biscribed shapes here, this one is sized by circumscribed radius.
     /// </summary>
     public override PolyhedronPrompt Prompt => PolyhedronPrompt.CircumscribedRadius;
-    public override Type? Dual => typeof(BiscribedHexpropelloCubeDextro);
+    public override Type Dual => typeof(BiscribedHexpropelloCubeDextro);
 }

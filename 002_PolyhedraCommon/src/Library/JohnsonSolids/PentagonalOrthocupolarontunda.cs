@@ -3,7 +3,7 @@ using System;
 namespace PolyhedraCommon.Library.JohnsonSolids
 {
     /// <summary>
-    /// Attribute arguments 25 and 27 are the face and vertex counts of this solid.
+    /// Attribute arguments 25 and 27 are the vertex and face counts of this solid.
     /// </summary>
     [Polyhedron("Pentagonal Orthocupolarontunda (J32)",
         25, 27, true)]
@@ -16,9 +16,5 @@ namespace PolyhedraCommon.Library.JohnsonSolids
         /// Null means the solid has no dual.
         /// </summary>
         public override Type Dual => null;
-
-        public PentagonalOrthocupolarontunda()
-        {
-        }
     }
 }
